@@ -1,0 +1,58 @@
+using SelteTia.AccountingClient;
+using SelteTia.Configuration;
+using SelteTia.DataAccess;
+using SelteTia.Models;
+using SelteTia.Needles;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace SelteTia.Buisness
+    {
+    public class CheckProcessing:ICheckProcessing
+        {
+        private readonly IAppConfiguration _appConfiguration;
+        private readonly ICheckRepository _checkRepository;
+
+        public CheckProcessing(IAppConfiguration appConfiguration, ICheckRepository checkRepository)
+            {
+            _appConfiguration = appConfiguration;
+            _checkRepository = checkRepository;
+            
+            }
+
+
+        public void CreateChecks(List<MdlCheckView> orderedCheckRecords, bool combineChecks)
+            {
+                Dictionary<PayeeDetails, List<MdlCheckView>> checkLines = new Dictionary<PayeeDetails, List<MdlCheckView>>();
+
+            foreach (var check in orderedCheckRecords)
+                {
+                // QBId stays null when the payload, request or payee is missing, or no link
+                // matches the application name.
+                PayeeDetails mdlPayeeKey = new PayeeDetails()
+                    {
+                    Payee = check.Payee,
+                    QBId = check.CheckPayload?.CheckRequest?.Payee?.ExtLinks
+                             .Where(st=> st.ExtProgramId==_appConfiguration.GetApplicationName())
+                             .FirstOrDefault()?.ExternalObjectId,
+                    };
+
+                // The merge depends on PayeeDetails equality, so the payee name and the linked
+                // QuickBooks id must both match.
+                if(combineChecks && checkLines.ContainsKey(mdlPayeeKey))
+                    {
+                    checkLines[mdlPayeeKey].Add(check);
+                    }
+                else
+                    {
+                    // Without combining, a second key that compares equal to an existing one makes
+                    // Add throw ArgumentException.
+                    checkLines.Add(mdlPayeeKey, new List<MdlCheckView>() { check });
+                    }
+
+                
+                }
+            }
+        }
+    }
