@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using AS.Logging.Interfaces;
+using AS.Core.Logging;
 using Loggly;
 using Loggly.Config;
 

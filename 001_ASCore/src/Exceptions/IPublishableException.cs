@@ -7,3 +7,10 @@ public interface IPublishableException<out TError> : IPublishableException
 {
     TError ToError();
 }
+
+/// <summary>
+/// Marks an exception that can be published as an error, whatever its error type.
+/// </summary>
+public interface IPublishableException
+{
+}

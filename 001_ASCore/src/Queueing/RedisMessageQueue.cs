@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using AS.Core.Queueing.Interfaces;
-using AS.Core.Queueing.Models;
 using StackExchange.Redis;
 
 namespace AS.Core.Queueing
@@ -377,9 +376,7 @@ namespace AS.Core.Queueing
             keyName = keyName ?? typeof(T).Name;
             var redisKey = _queueNamingHelper.GetRedisQueueName(keyName);
             var exists = ActiveDb.KeyExists(redisKey);
-            // With FireAndForget the delete result is not awaited from the server, so the value
-            // returned is not the real outcome of the delete.
-            return exists && await ActiveDb.KeyDeleteAsync(redisKey, CommandFlags.FireAndForget);
+            return exists && await ActiveDb.KeyDeleteAsync(redisKey);
         }
 	}
 }

@@ -16,5 +16,7 @@ namespace AS.Core.Tokens
         Guid GetStaffId();
 
         string GetStaffTimeZone();
+
+        string GetTenantId();
     }
 }

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using AS.Core.Enums;
 using AS.Core.Interfaces;
 using AS.Core.Models;
-using AS.Core.Queueing.Models;
 using AS.Core.Tokens;
 using Newtonsoft.Json;
 
