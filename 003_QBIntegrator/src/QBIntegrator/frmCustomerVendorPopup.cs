@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-namespace QBIntegrator
+namespace QBIntegrator.UserInterface
 {
-    public class frmCustomerVendorPopup : Form
+    public class FrmCustomerVendorPopup : Form
     {
         /// <summary>
         /// Shared by every instance, so only one popup may be open at a time for the result to be
@@ -17,16 +17,21 @@ namespace QBIntegrator
         private Button btnAddNew;
         private Label lblMessage;
         private Label lblName;
-        public frmCustomerVendorPopup()
+        public FrmCustomerVendorPopup()
         {
             InitializeComponent();
         }
-        public static ButtonAction ShowMessage(string name)
+        /// <summary>
+        /// Offers 'Link to existing' only when connectToExisting is set, that is when a record of
+        /// the same name was found.
+        /// </summary>
+        public static ButtonAction ShowMessage(string name, bool connectToExisting = true)
         {
             // Reset first so that closing the dialog without pressing a button returns DoNothing,
             // not the previous choice.
             buttonAction = ButtonAction.DoNothing;
-            frmCustomerVendorPopup popup = new frmCustomerVendorPopup();
+            FrmCustomerVendorPopup popup = new FrmCustomerVendorPopup();
+            popup.btnLinkExisting.Visible = connectToExisting;
             popup.lblMessage.Text = _message;
             popup.lblName.Text = name;
             popup.btnLinkExisting.Focus();
@@ -56,7 +61,7 @@ namespace QBIntegrator
         }
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(frmCustomerVendorPopup));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(FrmCustomerVendorPopup));
             this.btnLinkExisting = new Button();
             this.btnAddNew = new Button();
             this.lblMessage = new Label();

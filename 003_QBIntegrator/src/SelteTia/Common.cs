@@ -22,6 +22,11 @@ namespace SelteTia
 		/// </summary>
 		[Obsolete("Use Application Configuration Instead")]
 		public static string NeedleApiBaseUrl;
+
+		/// <summary>
+		/// StatusCode of a QuickBooks response that succeeded.
+		/// </summary>
+		public const int StatusCodeOK = 0;
 		
 		#endregion Static Configuration
 
@@ -54,6 +59,19 @@ namespace SelteTia
 		public static string IntegrationId => Configuration.AppConfig.Instance.IntegrationId;
 		#endregion Static Values from Configuration/Settings
 
+
+		/// <summary>
+		/// Writes a QuickBooks or system message to the application log; severity "Error" and
+		/// "System Error" log as errors.
+		/// </summary>
+		public static void ApplicationLog(string message, string detail, string severity)
+		{
+			var log = log4net.LogManager.GetLogger(typeof(Common));
+			if (severity == "Error" || severity == "System Error")
+				log.Error(message + " " + detail);
+			else
+				log.Info(message + " " + detail);
+		}
 
 		#region Moved to StringExtensions
 		/// <summary>

@@ -1,5 +1,6 @@
 using SelteTia.Needles;
 using System;
+using QBIntegrator.Models.Enums;
 using System.Collections.Generic;
 
 namespace QBIntegrator.Needles

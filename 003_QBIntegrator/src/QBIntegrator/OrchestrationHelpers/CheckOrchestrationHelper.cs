@@ -11,7 +11,6 @@ using System.Linq;
 using Interop.QBFC15;
 using QBIntegrator.ClientHelpers.QuickBooks;
 using QBIntegrator.Configuration;
-using QBIntegrator.Constants;
 using QBIntegrator.Exceptions;
 using QBIntegrator.Models.Valravik.Checks;
 using QBIntegrator.Models.Valravik.TimesAndValues;

@@ -1,6 +1,5 @@
 using QBIntegrator.ClientHelpers.QuickBooks;
 using QBIntegrator.Extensions;
-using QBIntegrator.Models.Common;
 using QBIntegrator.Models.Enums;
 using QBIntegrator.Models.Integrator;
 using QBIntegrator.Models.Interfaces.Helpers;
@@ -10,8 +9,7 @@ using QBIntegrator.Models.Valravik;
 using QBIntegrator.Models.Valravik.Deposits;
 using QBIntegrator.Models.Valravik.TimesAndValues;
 using QBIntegrator.Orchestration.Interfaces;
-using SelteTia.ClientHelpers.QuickBooks.QBFC15;
-using SelteTia.Common;
+using static SelteTia.Common;
 using SelteTia.Logging;
 using SelteTia.Models.Quickbooks;
 using System;

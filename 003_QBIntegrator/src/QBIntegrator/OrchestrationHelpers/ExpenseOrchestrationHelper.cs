@@ -8,7 +8,7 @@ using QBIntegrator.Models.Valravik.CaseExpenses;
 using QBIntegrator.Models.Valravik.TimesAndValues;
 using QBIntegrator.Models.Quickbooks;
 using QBIntegrator.Orchestration.Interfaces;
-using SelteTia.Common;
+using static SelteTia.Common;
 using SelteTia.Logging;
 using SelteTia.Models.Quickbooks;
 using System;

@@ -10,7 +10,7 @@ using QBIntegrator.Models.Valravik.Case;
 using QBIntegrator.Models.Valravik.Names;
 using QBIntegrator.Models.Valravik.TimesAndValues;
 using QBIntegrator.Orchestration.Interfaces;
-using SelteTia.Common;
+using static SelteTia.Common;
 using SelteTia.Logging;
 using SelteTia.Models.Quickbooks;
 using System;

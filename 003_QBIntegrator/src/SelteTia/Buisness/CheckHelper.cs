@@ -1,7 +1,6 @@
 using QBIntegrator.Configuration;
 using QBIntegrator.Needles.Interfaces;
 using QBIntegrator.Needles.Models;
-using SelteTia.AccountingClient;
 using SelteTia.Models;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
-using SelteTia.AccountingClient;
+using QBIntegrator.ClientHelpers;
+using QBIntegrator.Models.Interfaces.Repositories;
 using SelteTia.Configuration;
-using SelteTia.DataAccess;
 using SelteTia.Models;
 using SelteTia.Needles;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using SelteTia.Common;
 using SelteTia.Models;
 using System;
 using System.Net.Http.Headers;

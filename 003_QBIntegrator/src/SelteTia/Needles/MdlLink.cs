@@ -9,6 +9,7 @@ namespace SelteTia.Needles
     /// </summary>
     public enum QBLinkType
     {
+        None = 0,
         QBCustomer = 1,
         QBVendor = 2,
         QBEmployee = 3,

@@ -1,5 +1,3 @@
-using SelteTia.Common;
-using static SelteTia.Common.Enums;
 
 namespace SelteTia.Needles
 {

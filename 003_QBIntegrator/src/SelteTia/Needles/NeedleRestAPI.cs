@@ -1,4 +1,3 @@
-using QBIntegrator.Constants;
 using QBIntegrator.Exceptions;
 using System;
 using System.Net;

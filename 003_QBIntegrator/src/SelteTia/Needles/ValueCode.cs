@@ -1,4 +1,3 @@
-using SelteTia.Common;
 using System;
 
 namespace SelteTia.Needles

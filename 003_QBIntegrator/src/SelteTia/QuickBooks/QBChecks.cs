@@ -4,7 +4,6 @@ using System.Linq;
 using System.ComponentModel;
 using System.Xml;
 using SelteTia.Needles;
-using SelteTia.AccountingClient;
 
 namespace SelteTia.QuickBooks
 {

@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Interop.QBFC15;
-using Common;
-using SelteTia.AccountingClient;
-using SelteTia.Models;
-namespace SelteTia.QuickBooks
+using QBIntegrator.ClientHelpers.QuickBooks.Connection;
+using QBIntegrator.Models.Interfaces.Repositories;
+using QBIntegrator.Models.Valravik;
+using SelteTia.Logging;
+using SelteTia.Models.Quickbooks;
+namespace QBIntegrator.ClientHelpers.QuickBooks
 {
     /// <summary>
     /// Repository for deposit add, modify and query through QBFC. Unlike the customer repository, a
@@ -13,11 +15,50 @@ namespace SelteTia.QuickBooks
     /// </summary>
     public class QBDepositRepository : QBRepositoryBase, IDepositRepository
     {
-        private Connection.IQuickBooksConnection _QBConnection;
+        private IQuickBooksConnection _QBConnection;
+        private readonly IGlobalLogger _globalLogger;
 
-        public QBDepositRepository(Connection.IQuickBooksConnection qbConnection)
+        public QBDepositRepository(IQuickBooksConnection qbConnection, IGlobalLogger globalLogger) : base(globalLogger)
         {
             _QBConnection = qbConnection;
+            _globalLogger = globalLogger;
+        }
+
+        /// <summary>
+        /// Pages of up to 50 deposits with their lines; providers and customer jobs are entity
+        /// ListIDs sent in one entity filter, and TxnDate covers that whole day. The returned
+        /// token is empty when no deposits remain.
+        /// </summary>
+        public ListContinuationTokenModel<QBDeposit> GetDepositsByFilters(List<string> providers = null, List<string> customerJobs = null, DateTime? TxnDate = null, string continuationToken = "")
+        {
+            var session = _QBConnection.GetSession();
+            var msgSet = session.CreateMsgSetRequest();
+            var depositQuery = msgSet.AppendDepositQueryRq();
+
+            depositQuery.iterator.SetValue(ENiterator.itStart);
+            if (!string.IsNullOrWhiteSpace(continuationToken))
+            {
+                depositQuery.iteratorID.SetValue(continuationToken);
+                depositQuery.iterator.SetValue(ENiterator.itContinue);
+            }
+            depositQuery.ORDepositQuery.DepositFilter.MaxReturned.SetValue(50);
+            if (TxnDate != null)
+            {
+                depositQuery.ORDepositQuery.DepositFilter.ORDateRangeFilter.TxnDateRangeFilter.ORTxnDateRangeFilter.TxnDateFilter.FromTxnDate.SetValue(TxnDate.Value.Date);
+                depositQuery.ORDepositQuery.DepositFilter.ORDateRangeFilter.TxnDateRangeFilter.ORTxnDateRangeFilter.TxnDateFilter.ToTxnDate.SetValue(TxnDate.Value.Date.AddDays(1).AddMinutes(-1));
+            }
+            foreach (var listId in (providers ?? new List<string>()).Concat(customerJobs ?? new List<string>()))
+            {
+                depositQuery.ORDepositQuery.DepositFilter.EntityFilter.OREntityFilter.ListIDList.Add(listId);
+            }
+            depositQuery.IncludeLineItems.SetValue(true);
+
+            var responseMsgSet = session.DoRequests(msgSet);
+            var page = new ListContinuationTokenModel<QBDeposit>();
+            page.Results = WalkDepositQueryRs(responseMsgSet);
+            var response = responseMsgSet?.ResponseList?.Count > 0 ? responseMsgSet.ResponseList.GetAt(0) : null;
+            page.ContinuationToken = response != null && !string.IsNullOrWhiteSpace(response.iteratorID) && response.iteratorRemainingCount != 0 ? response.iteratorID : string.Empty;
+            return page;
         }
 
         public List<QBDeposit> GetDepositById(string depositId)
@@ -73,8 +114,8 @@ namespace SelteTia.QuickBooks
             for (int i = 0; i < responseList.Count; i++)
             {
                 var response = responseList.GetAt(i);
-                // A positive status is logged and then thrown, so a failed add or modify reaches
-                // the caller as "code : message".
+                // Status 1 (nothing matched) gives an empty result; a higher status is logged and
+                // then thrown, so a failed add or modify reaches the caller as "code : message".
                 if (response.StatusCode == 0 && response.Detail != null)
                 {
                     var responseType = (ENResponseType)response.Type.GetValue();
@@ -103,9 +144,13 @@ namespace SelteTia.QuickBooks
                                 "Unexpected response type when processing Deposit responses from QuickBooks");
                     }
                 }
+                else if (response.StatusCode == 1)
+                {
+                    continue;
+                }
                 else if (response.StatusCode > 0)
                 {
-                    Log.Error($"Status Code :{ response.StatusCode}, Response Message : { response.StatusMessage}");
+                    _globalLogger.Error($"Status Code :{ response.StatusCode}, Response Message : { response.StatusMessage}");
                     throw new Exception($"{ response.StatusCode} : { response.StatusMessage}");
                 }
                 else
@@ -191,6 +236,21 @@ namespace SelteTia.QuickBooks
                 res.Amount = Convert.ToDouble(DepositRet.DepositTotal.GetValue());
             }
 
+            res.DepositLines = new List<QBDepositLine>();
+            for (int i = 0; DepositRet.DepositLineRetList != null && i < DepositRet.DepositLineRetList.Count; i++)
+            {
+                var lineRet = DepositRet.DepositLineRetList.GetAt(i);
+                res.DepositLines.Add(new QBDepositLine
+                {
+                    TxnLineID = lineRet.TxnLineID?.GetValue(),
+                    Amount = lineRet.Amount != null ? lineRet.Amount.GetValue() : 0,
+                    Memo = lineRet.Memo?.GetValue(),
+                    AccountRef = lineRet.AccountRef != null ? GetIdentifier(lineRet.AccountRef) : null,
+                    CustomerRef = lineRet.EntityRef != null ? GetIdentifier(lineRet.EntityRef) : null,
+                    PaymentMethodRef = lineRet.PaymentMethodRef?.FullName?.GetValue()
+                });
+            }
+
             return res;
         }
 
@@ -241,7 +301,7 @@ namespace SelteTia.QuickBooks
             #region Header level fields in an Deposit
             //Set Header level field value 
             depositMod.TxnID.SetValue(depositRequest.TransactionId);
-            depositMod.EditSequence.SetValue("ab");
+            depositMod.EditSequence.SetValue(depositRequest.EditSequence);
             depositMod.TxnDate.SetValue(depositRequest.TransactionDate.Value);
             depositMod.DepositToAccountRef.ListID.SetValue(depositRequest.DepositToAccountRef.ListID);
             depositMod.DepositToAccountRef.FullName.SetValue(depositRequest.DepositToAccountRef.FullName);

@@ -1,7 +1,7 @@
 using Interop.QBFC15;
 using System.Linq;
 
-namespace SelteTia.QuickBooks
+namespace QBIntegrator.ClientHelpers.QuickBooks
 {
     /// <summary>
     /// Wrapper of IQBBaseRef
@@ -15,6 +15,7 @@ namespace SelteTia.QuickBooks
     {
         public string ListID { get; set; }
         public string FullName { get; set; }
+        public string JobName { get; set; }
 
         /// <summary>
         /// True only when both ListID and FullName are null, empty or whitespace; either one is

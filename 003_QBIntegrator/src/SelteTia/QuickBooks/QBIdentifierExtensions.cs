@@ -1,6 +1,6 @@
 using System;
 
-namespace SelteTia.QuickBooks
+namespace QBIntegrator.ClientHelpers.QuickBooks
 {
     public static class QBIdentifierExtensions
     {
@@ -8,18 +8,18 @@ namespace SelteTia.QuickBooks
         /// Sends each part that is present; when both are set, both setters are called and
         /// QuickBooks receives ListID and FullName together.
         /// </summary>
-        public static void SetIQBBaseRef(this QBIdentifier identifier, Action<string> setListId, Action<string> setFullName)
+        public static void SetIQBBaseRef(this QBIdentifier identifier, Action<string> listId, Action<string> fullName)
         {
             if (!QBIdentifier.IsNullOrEmpty(identifier))
             {
                 if (!string.IsNullOrWhiteSpace(identifier.ListID))
                 {
-                    setListId(identifier.ListID);
+                    listId(identifier.ListID);
                 }
 
                 if (!string.IsNullOrWhiteSpace(identifier.FullName))
                 {
-                    setFullName(identifier.FullName);
+                    fullName(identifier.FullName);
                 }
             }
         }

@@ -1,5 +1,4 @@
 using Interop.QBFC15;
-using SelteTia.AccountingClient;
 using SelteTia.Models;
 using SelteTia.QuickBooks.Connection;
 using System;

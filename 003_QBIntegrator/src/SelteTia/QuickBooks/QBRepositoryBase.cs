@@ -1,7 +1,9 @@
 using Interop.QBFC15;
-using SelteTia.Models;
+using QBIntegrator.Exceptions;
+using SelteTia.Logging;
+using SelteTia.Models.Quickbooks;
 
-namespace SelteTia.QuickBooks
+namespace QBIntegrator.ClientHelpers.QuickBooks
 {
     /// <summary>
     /// Shared mapping from QBFC response objects to model types; absent QBFC fields come back null
@@ -9,10 +11,33 @@ namespace SelteTia.QuickBooks
     /// </summary>
     public class QBRepositoryBase
     {
+        private readonly IGlobalLogger _baseLogger;
+
+        public QBRepositoryBase(IGlobalLogger globalLogger)
+        {
+            _baseLogger = globalLogger;
+        }
+
+        /// <summary>
+        /// Status 0 without detail and status 1 (nothing matched) leave the result empty; any
+        /// other status is logged and raised as a QBGeneralErrorException.
+        /// </summary>
+        protected void HandleErrorResponse(IResponse response, string entityName, string message)
+        {
+            if (response.StatusCode == 0 || response.StatusCode == 1)
+            {
+                _baseLogger.Info($"{entityName}: no result, status {response.StatusCode} {message}");
+                return;
+            }
+
+            _baseLogger.Error($"{entityName}: Status Code :{response.StatusCode}, Response Message : {response.StatusMessage}");
+            throw new QBGeneralErrorException($"{entityName} : {response.StatusCode} : {response.StatusMessage}");
+        }
+
         /// <summary>
         /// qBBaseRef itself must not be null; only its ListID and FullName may be absent.
         /// </summary>
-        protected QBIdentifier GetIdentifier(IQBBaseRef qBBaseRef)
+        public static QBIdentifier GetIdentifier(IQBBaseRef qBBaseRef)
         {
             QBIdentifier qBIdentifier = new QBIdentifier();
 
@@ -32,9 +57,9 @@ namespace SelteTia.QuickBooks
         /// <summary>
         /// The caller must check that address is not null; each line is copied only when present.
         /// </summary>
-        protected SelteTia.Models.QBAddress GetAddress(IAddress address)
+        public static QBAddress GetAddress(IAddress address)
         {
-            SelteTia.Models.QBAddress qBAddress = new SelteTia.Models.QBAddress();
+            QBAddress qBAddress = new QBAddress();
 
             if (address.Addr1 != null)
             {
@@ -85,12 +110,11 @@ namespace SelteTia.QuickBooks
         }
 
         /// <summary>
-        /// The vendor's Name goes into FullName. Addresses gets at most one entry, from
-        /// VendorAddress, so Addresses must already be initialized by ACVendor.
+        /// The vendor's Name goes into FullName; VendorAddress is copied only when present.
         /// </summary>
-        protected ACVendor MapVendorResponseToVendor(IVendorRet vendor)
+        protected QBVendor MapVendorResponseToVendor(IVendorRet vendor)
         {
-            ACVendor toVendor = new ACVendor();
+            QBVendor toVendor = new QBVendor();
 
             toVendor.FullName = vendor.Name?.GetValue();
 
@@ -108,20 +132,7 @@ namespace SelteTia.QuickBooks
 
             if (vendor.VendorAddress != null)
             {
-                ACAddress address = new ACAddress();
-
-                address.Address1 = vendor.VendorAddress.Addr1?.GetValue();
-                address.Address2 = vendor.VendorAddress.Addr2?.GetValue();
-                address.Address3 = vendor.VendorAddress.Addr3?.GetValue();
-                address.Address4 = vendor.VendorAddress.Addr4?.GetValue();
-                address.Address5 = vendor.VendorAddress.Addr5?.GetValue();
-                address.City = vendor.VendorAddress.City?.GetValue();
-                address.State = vendor.VendorAddress.State?.GetValue();
-                address.PostalCode = vendor.VendorAddress.PostalCode?.GetValue();
-                address.Country = vendor.VendorAddress.Country?.GetValue();
-                address.Note = vendor.VendorAddress.Note?.GetValue();
-
-                toVendor.Addresses.Add(address);
+                toVendor.VendorAddress = GetAddress(vendor.VendorAddress);
             }
 
             return toVendor;
@@ -154,6 +165,12 @@ namespace SelteTia.QuickBooks
 
             toCustomer.ListID = customer.ListID?.GetValue();
             toCustomer.EditSequence = customer.EditSequence?.GetValue();
+            toCustomer.JobTitle = customer.JobTitle?.GetValue();
+
+            if (customer.ParentRef != null)
+            {
+                toCustomer.ParentRef = GetIdentifier(customer.ParentRef);
+            }
 
             // Addresses stay null when QuickBooks omits them, rather than being set to empty
             // objects.

@@ -1,11 +1,7 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using QBIntegrator.ClientHelpers.Logging;
-using QBIntegrator.ClientHelpers.Needles;
 using QBIntegrator.ClientHelpers.Valravik;
 using QBIntegrator.ClientHelpers.QuickBooks;
-using QBIntegrator.ClientHelpers.UserInterface;
-using QBIntegrator.DataAccess.Helpers;
 using QBIntegrator.Extensions;
 using QBIntegrator.Models;
 using QBIntegrator.Models.Enums;
@@ -15,7 +11,7 @@ using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
 using QBIntegrator.Models.Valravik;
 using QBIntegrator.Orchestration.Interfaces;
 using QBIntegrator.Properties;
-using QBIntegrator.QuickBooks.DataAccess.Helpers;
+using SelteTia.QuickBooks;
 using QBIntegrator.UserInterface;
 using System;
 using System.Collections;
@@ -700,7 +696,7 @@ namespace SelteTia.UserInterface
                 _globalLogger.Info($"Default case number type set to: {_applicationCache.DefaultCaseNumberType}");
             }
 
-            // The tab indexes here are positions in tbMain; tab 2 is not refreshed.
+            // The tab indexes here are positions in tbMain; the values tab, when shown, is last.
             if (selectedTabIndex == 0)
             {
                 FillChecksTab();
@@ -711,17 +707,17 @@ namespace SelteTia.UserInterface
                 FillDepositsTab();
             }
 
-            if (selectedTabIndex == 3)
+            if (selectedTabIndex == 2)
             {
                 ClearAllFiltersAndFillExpensesGrid();
             }
 
-            if (selectedTabIndex == 4)
+            if (selectedTabIndex == 3)
             {
                 ClearFiltersAndFillSettlementGrid();
             }
 
-            if (selectedTabIndex == 5)
+            if (selectedTabIndex == 4)
             {
                 FillValuesGrid();
             }

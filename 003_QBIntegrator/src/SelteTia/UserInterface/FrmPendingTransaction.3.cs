@@ -8,38 +8,15 @@ using DevExpress.XtraGrid.Views.Layout.Events;
 using log4net;
 using Microsoft.Win32;
 using Ninject;
-using QBIntegrator.BusinessObjects.AppCache;
-using QBIntegrator.BusinessObjects.Valravik.BillCode;
-using QBIntegrator.BusinessObjects.Valravik.Case;
-using QBIntegrator.BusinessObjects.Valravik.Case.CaseExpense;
-using QBIntegrator.BusinessObjects.Valravik.Enums;
-using QBIntegrator.BusinessObjects.Valravik.ValueCode;
-using QBIntegrator.BusinessObjects.Queue;
-using QBIntegrator.ClientHelpers.Integrator;
 using QBIntegrator.ClientHelpers.Valravik;
 using QBIntegrator.ClientHelpers.QuickBooks;
-using QBIntegrator.DataAccess;
-using QBIntegrator.DependencyFactories;
 using QBIntegrator.Extensions;
-using QBIntegrator.LogHelpers;
-using QBIntegrator.Models.APIResponse;
 using QBIntegrator.Models.Integrator;
 using QBIntegrator.Models.Valravik;
 using QBIntegrator.Models.Valravik.Accounts;
-using QBIntegrator.Models.Valravik.BillCodes;
-using QBIntegrator.Models.Valravik.Case.Case;
-using QBIntegrator.Models.Valravik.Case.CaseExpense;
-using QBIntegrator.Models.Valravik.CaseSettlement;
-using QBIntegrator.Models.Valravik.Codes;
-using QBIntegrator.Models.Valravik.CodingPreferences;
 using QBIntegrator.Models.Valravik.FirmPreferences;
-using QBIntegrator.Models.Valravik.StaffDirectory;
 using QBIntegrator.Models.Valravik.TimesAndValues;
-using QBIntegrator.Models.Valravik.ValueCode;
-using QBIntegrator.Models.QuickBooks;
-using QBIntegrator.Models.QuickBooks.CompanyInfo;
-using QBIntegrator.Models.QuickBooks.Transaction;
-using QBIntegrator.QBEntities;
+using SelteTia.QuickBooks;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -124,11 +101,11 @@ namespace SelteTia.UserInterface
             {
                 return gridViewDepositsTab.GetFocusedRowCellValue("Case") as CaseMinViewModel;
             }
-            if (selectedTabIndex == 3)
+            if (selectedTabIndex == 2)
             {
                 return gridViewCaseExpenseTab.GetFocusedRowCellValue("Case") as CaseMinViewModel;
             }
-            if (selectedTabIndex == 4)
+            if (selectedTabIndex == 3)
             {
                 return gridViewSettlementTab.GetFocusedRowCellValue("Case") as CaseMinViewModel;
             }
@@ -571,7 +548,7 @@ namespace SelteTia.UserInterface
                     _globalLogger.Info("Update QB COA in VALRAVIK");
                     List<MdlAccountCode> mdlCOA = _checkOrchestrationHelper.GetQBAccounts();
                     MdlExportAccountRq mdlAccContainer = new MdlExportAccountRq();
-                    mdlAccContainer.Accounts.Add(new MdlAccount()
+                    mdlAccContainer.Accounts.Add(new QBIntegrator.Models.Valravik.Accounts.MdlAccount()
                     {
                         CompanyId = Common.Settings.QBCompanyName,
                         AccountCodes = mdlCOA,

@@ -8,21 +8,14 @@ using log4net;
 using Ninject;
 using Ninject.Parameters;
 using QBIntegrator.Models;
-using QBIntegrator.Models.Helpers;
 using QBIntegrator.Models.Integrator;
 using QBIntegrator.Models.Interfaces.Helpers;
 using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
-using QBIntegrator.Models.Interfaces.Services;
-using QBIntegrator.Models.Valravik.CaseFinancial;
-using QBIntegrator.Models.Valravik.ExpenseApproval;
 using QBIntegrator.Models.Valravik.FirmPreferences;
-using QBIntegrator.Models.Valravik.TranslationDelimiter;
-using SelteTia.Domain.Helper;
-using SelteTia.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Web.UI.WebControls;
+using SortDirection = System.Web.UI.WebControls.SortDirection;
 using System.Windows.Forms;
 
 namespace SelteTia.UserInterface
@@ -32,7 +25,7 @@ namespace SelteTia.UserInterface
         private void OnTopRowChanged(object sender, EventArgs e)
         {
             // Fires only once the last row is scrolled into view, then fetches the next page for
-            // the active tab. Tab 2 has no branch here, so it never pages on scroll.
+            // the active tab.
             if (sender is GridView grid && (grid.IsRowVisible(grid.GetVisibleRowHandle(grid.RowCount - 1)) == RowVisibleState.Visible))
             {
                 if (selectedTabIndex == 0)
@@ -43,11 +36,11 @@ namespace SelteTia.UserInterface
                 {
                     LoadPageOfDepositsFromAPI();
                 }
-                else if (selectedTabIndex == 3)
+                else if (selectedTabIndex == 2)
                 {
                     LoadPageOfExpenseTab();
                 }
-                else if (selectedTabIndex == 4)
+                else if (selectedTabIndex == 3)
                 {
                     LoadPageOfSettlementTab();
                 }

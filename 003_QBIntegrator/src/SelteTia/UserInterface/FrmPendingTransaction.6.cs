@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
-using QBIntegrator.Models.Integrator.Expenses;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.Data;
 using DevExpress.Utils;
@@ -15,7 +14,6 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using QBIntegrator.Models;
 using QBIntegrator.Models.Enums;
 using QBIntegrator.Models.Valravik.CaseExpenses;
-using QBIntegrator.Models.Valravik.JobEvents;
 using QBIntegrator.Models.Valravik.Staff;
 using SortDirection = System.Web.UI.WebControls.SortDirection;
 
@@ -146,7 +144,7 @@ namespace SelteTia.UserInterface
                         cmbSortByCaseExpensesTab.Text = "Provider";
                         break;
                     case "gridReferenceColumnCaseExpenseTab":
-                        cmbSortByCaseExpensesTab.Text = "RefNo";
+                        cmbSortByCaseExpensesTab.Text = "Ref No";
                         break;
                     default:
                         return;

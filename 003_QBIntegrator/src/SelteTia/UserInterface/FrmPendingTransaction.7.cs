@@ -16,7 +16,7 @@ using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
 using QBIntegrator.Models.Valravik;
 using QBIntegrator.Orchestration.Interfaces;
 using SelteTia.Logging;
-using Common = QBIntegrator.Controls.Common;
+using Common = SelteTia.Common;
 
 namespace SelteTia.UserInterface
 {

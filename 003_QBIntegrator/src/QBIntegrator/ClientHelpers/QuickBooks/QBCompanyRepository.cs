@@ -1,7 +1,6 @@
 using System;
 
 using QBIntegrator.ClientHelpers.QuickBooks.Connection;
-using QBIntegrator.Models.Factories;
 using QBIntegrator.Models.Interfaces.Repositories;
 using SelteTia.Logging;
 using SelteTia.Models.Quickbooks;

@@ -4,9 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 
 using QBIntegrator.ClientHelpers.QuickBooks.Connection;
-using QBIntegrator.Models.Constants;
 using QBIntegrator.Models.Enums;
-using QBIntegrator.Models.Factories;
 using QBIntegrator.Models.Interfaces.Repositories;
 using QBIntegrator.Models.Valravik;
 using SelteTia.Logging;

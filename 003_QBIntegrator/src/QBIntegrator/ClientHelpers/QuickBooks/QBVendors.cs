@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using SelteTia.Needles;
+using SelteTia.QuickBooks;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -124,7 +125,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 
                                 // One lookup per vendor; a non-OK status or empty body skips the
                                 // vendor without error.
-                                var nameEXternalLinkResp = valravikApiNameTransaction.GetNameLink(qbVendorId);
+                                var nameEXternalLinkResp = valravikApiNameTransaction.GetNameLink(qbVendorId, false);
                                 if (nameEXternalLinkResp.StatusCode == HttpStatusCode.OK && !string.IsNullOrEmpty(nameEXternalLinkResp.Content))
                                 {
                                     List<MdlNameExternalLink> nameExternalLinks = JsonConvert.DeserializeObject<List<MdlNameExternalLink>>(nameEXternalLinkResp.Content);
@@ -392,7 +393,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
                                                 nameUpdated.Name.OnlineAccounts = new List<MdlEmail>();
                                                 if (vendorObj.SelectSingleNode("./Email") != null)
                                                 {
-                                                    MdlEmail valravikEmail = new MdlEmail() { Account = vendorObj.SelectSingleNode("./Email").InnerText, SortOrder = 1, Type = IsPerson == false ? OnlineAccountType.Work : OnlineAccountType.Home, Category = "Email" };
+                                                    MdlEmail valravikEmail = new MdlEmail() { Account = vendorObj.SelectSingleNode("./Email").InnerText, SortOrder = 1, Type = IsPerson == false ? OnlineAccountType.Business : OnlineAccountType.Personal, Category = "Email" };
                                                     nameUpdated.Name.OnlineAccounts.Add(valravikEmail);
                                                 }
 

@@ -1,7 +1,6 @@
 using QBIntegrator.ClientHelpers.ApiService;
 using QBIntegrator.Models.Interfaces.Helpers;
 using QBIntegrator.Models.Valravik.Accounts;
-using QBIntegrator.Utility;
 using SelteTia.Logging;
 using System;
 

@@ -1,5 +1,4 @@
 using QBIntegrator.ClientHelpers.QuickBooks;
-using SelteTia.Helpers;
 using SelteTia.Models.Quickbooks;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Microsoft.Identity.Client;
 using QBIntegrator.Configuration;
-using QBIntegrator.Needles.Services;
 using SelteTia.Needles;
 using log4net;
 using Newtonsoft.Json;

@@ -9,7 +9,7 @@ using QBIntegrator.Models.Valravik;
 using QBIntegrator.Models.Valravik.Case;
 using QBIntegrator.Models.Valravik.Names;
 using QBIntegrator.Models.Valravik.Search;
-using SelteTia.Common;
+using static SelteTia.Common;
 using SelteTia.Logging;
 using SelteTia.Needles;
 

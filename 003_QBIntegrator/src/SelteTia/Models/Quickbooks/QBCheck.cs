@@ -1,7 +1,5 @@
 using Interop.QBFC15;
-using QBIntegrator.ClientHelpers.Interfaces;
 using QBIntegrator.ClientHelpers.QuickBooks;
-using QBIntegrator.Constants;
 using QBIntegrator.Extensions;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using Interop.QBFC15;
-using QBIntegrator.ClientHelpers.Interfaces;
-using QBIntegrator.Constants;
 using QBIntegrator.Extensions;
 
 namespace SelteTia.Models.Quickbooks

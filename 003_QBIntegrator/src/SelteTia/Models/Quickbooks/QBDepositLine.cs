@@ -1,7 +1,5 @@
 using Interop.QBFC15;
-using QBIntegrator.ClientHelpers.Interfaces;
 using QBIntegrator.ClientHelpers.QuickBooks;
-using QBIntegrator.Constants;
 using Newtonsoft.Json;
 
 namespace SelteTia.Models.Quickbooks

@@ -1,6 +1,4 @@
-using QBIntegrator.ClientHelpers.Interfaces;
 using QBIntegrator.ClientHelpers.QuickBooks;
-using QBIntegrator.Constants;
 using QBIntegrator.Extensions;
 
 namespace SelteTia.Models.Quickbooks

@@ -1,4 +1,3 @@
-using SelteTia.Models.Data;
 using SelteTia.Needles;
 
 namespace QBIntegrator.Models.Valravik.Search

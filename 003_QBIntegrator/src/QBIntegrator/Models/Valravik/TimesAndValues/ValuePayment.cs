@@ -1,6 +1,8 @@
 using System;
+using QBIntegrator.Models.Enums;
+using QBIntegrator.Needles;
 
-namespace QBIntegrator.Needles.Models
+namespace QBIntegrator.Models.Valravik.TimesAndValues
 {
     /// <summary>
     /// Payment on a value item; PaidBy and PaidTo are nested objects here but plain Guids in the

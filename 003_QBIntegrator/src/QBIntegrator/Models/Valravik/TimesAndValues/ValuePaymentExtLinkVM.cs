@@ -1,6 +1,7 @@
 using System;
+using QBIntegrator.Models.Enums;
 
-namespace QBIntegrator.Needles.Models
+namespace QBIntegrator.Models.Valravik.TimesAndValues
 {
     /// <summary>
     /// Links a value payment to a record in an outside program by ExtLinkId, scoped by CompanyId.
@@ -10,6 +11,8 @@ namespace QBIntegrator.Needles.Models
         public Guid Id { get; set; }
 
         public Guid ValuePaymentId { get; set; }
+
+        public Guid ValueItemId { get; set; }
 
         public string ExtLinkId { get; set; }
 

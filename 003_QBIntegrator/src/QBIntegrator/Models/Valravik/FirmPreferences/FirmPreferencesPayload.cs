@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
+using QBIntegrator.Models.Enums;
 
-namespace QBIntegrator.Needles
+namespace QBIntegrator.Models.Valravik.FirmPreferences
 {
     /// <summary>
     /// Deserialized from the firm time-preferences endpoint; property names must match the JSON the
@@ -34,6 +35,18 @@ namespace QBIntegrator.Needles
         /// </summary>
         public bool RequireInvoicingApproval { get; set; }
         public bool DisplayDurationAsDecimal { get; set; }
+        public DefaultInfoPayload DefaultInfo { get; set; }
+    }
+
+    public class DefaultInfoPayload
+    {
+        public DefaultCaseNumberType DefaultCaseNumberType { get; set; }
+    }
+
+    public class StaffPayload
+    {
+        public Guid Id { get; set; }
+        public string StaffCode { get; set; }
     }
 
     public class CaseTypePayload

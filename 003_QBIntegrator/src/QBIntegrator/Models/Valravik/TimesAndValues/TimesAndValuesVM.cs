@@ -1,6 +1,10 @@
 using System;
+using QBIntegrator.Models.Enums;
+using QBIntegrator.Models.Valravik.MiniDirectory;
+using QBIntegrator.Models.Valravik.Staff;
+using QBIntegrator.Needles;
 
-namespace QBIntegrator.Needles
+namespace QBIntegrator.Models.Valravik.TimesAndValues
 {
     /// <summary>
     /// One time or value row as the API returns it; which of the time fields or the value fields
@@ -115,31 +119,11 @@ namespace QBIntegrator.Needles
         public DateTime? BillDate { get; set; }
     }
 
-    public class TimesAndValuesValueCodeModel
-    {
-        public Guid Id { get; set; }
-
-        public string Title { get; set; }
-
-        public CreditDebit CreditDebit { get; set; }
-
-        public ValueCodeType? Type { get; set; }
-
-        public ValueCodeFilterType FilterType { get; set; }
-    }
-
     public class ProviderResponse
     {
         public Guid Id { get; set; }
 
         public string FullName { get; set; }
-    }
-
-    public class ActiveDirectoryItemModel : IdBaseModel
-    {
-        public bool Active { get; set; }
-
-        public string Title { get; set; }
     }
 
     public class NameListModel : IdBaseModel
@@ -156,13 +140,14 @@ namespace QBIntegrator.Needles
         public bool Immutable { get; set; }
     }
 
-    public class StaffBasic : IdBaseModel
-    {
-        public string StaffCode { get; set; }
-    }
+}
 
-    public class IdBaseModel
+namespace QBIntegrator.Models.Valravik.MiniDirectory
+{
+    public class ActiveDirectoryItemModel : IdBaseModel
     {
-        public Guid Id { get; set; }
+        public bool Active { get; set; }
+
+        public string Title { get; set; }
     }
 }

@@ -1,12 +1,14 @@
+using System;
 using System.Collections.Generic;
+using SelteTia.Needles;
 
-namespace SelteTia.Needles
+namespace QBIntegrator.Models.Valravik.Login
 {
     /// <summary>
     /// Sign-in result that extends the application user with token, roles and server connection
     /// data.
     /// </summary>
-    public class MdlLogin : Models.ApplicationUser
+    public class MdlLogin : SelteTia.Models.ApplicationUser
     {
         public string? AccessToken { get; set; }
         public string? ThumbnailImage { get; set; }
@@ -25,5 +27,9 @@ namespace SelteTia.Needles
         /// </summary>
         public MdlSigninRequest? SigninRequest { get; set; }
         public string? Token { get; set; }
+        public string? RefreshToken { get; set; }
+        public string? TokenVersion { get; set; }
+        public DateTime TokenIssuedDateTime { get; set; }
+        public DateTime TokenExpirationDateTime { get; set; }
     }
 }
