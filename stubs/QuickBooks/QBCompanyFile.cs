@@ -30,7 +30,7 @@ namespace Interop.QBFC15
         {
             lock (Gate)
             {
-                FileName = path ?? Path.Combine(Path.GetDirectoryName(typeof(QBCompanyFile).Assembly.Location), "company.xml");
+                FileName = path ?? Path.Combine(Path.GetDirectoryName(new Uri(typeof(QBCompanyFile).Assembly.CodeBase).LocalPath), "company.xml");
                 _data = XElement.Load(FileName);
                 foreach (var rec in ListTypes.SelectMany(t => _data.Elements(t + "Ret")).Where(r => r.Element("FullName") == null))
                     rec.Add(new XElement("FullName", (string)rec.Element("Name")));
