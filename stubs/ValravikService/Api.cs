@@ -37,7 +37,7 @@ namespace ValravikService
                 case "firmpreferences/time" when m == "GET": return _data["firmPreferencesTime"] is JObject tp ? Ok(tp) : NotFound("Time preferences");
                 case "quickbooks/namelinks" when m == "POST": return SaveNameLinks(ParseObject(call)["nameExternalLinks"] as JArray);
                 case "quickbooks/namelinks" when m == "PUT": return SaveNameLinks(ParseObject(call)["ItemsToAddUpdate"] as JArray);
-                case "quickbooks/namelinks" when m == "GET": return Ok(new JArray(FindNameLinks(call.Get("ExternalObjectId"), null, LinkType(call.Get("linkType")), null)));
+                case "quickbooks/namelinks" when m == "GET": return Ok(new JArray(FindNameLinks(call.Get("ExternalObjectId"), null, LinkType(call.Get("linkType")), null).Select(NameLinkWithName)));
                 case "quickbooks/namequeue" when m == "DELETE": return DeleteNameQueue(ParseArray(call));
                 case "accounting/nameextlink" when m == "GET": return Ok(Page(FindNameLinks(call.Get("externalId"), call.Get("nameId"), LinkType(call.Get("linkType")), call.Get("companyName")).Select(NameExtLinkVm), call));
                 case "accounting/nameextlinks" when m == "DELETE": return DeleteNameLinks(ParseArray(call));
@@ -362,7 +362,7 @@ namespace ValravikService
                 foreach (var field in new[] { "Address1", "Address2", "City", "State" })
                     name[field] = address[field];
             if (update["Addresses"]?.FirstOrDefault() is JObject zip)
-                name["ZipCode"] = zip["ZipCode"] ?? zip["Zip"];
+                name["ZipCode"] = zip.GetValue("ZipCode", StringComparison.OrdinalIgnoreCase);
             if (update["Phones"] is JArray phones && phones.Count > 0)
                 name["FirstPhone"] = phones[0]["Number"];
             if (update["OnlineAccounts"] is JArray accounts && accounts.Count > 0)
@@ -429,6 +429,14 @@ namespace ValravikService
                 "qbdepartment" => 4,
                 _ => throw new BadInput("Unknown linkType " + text)
             };
+        }
+
+        /// <summary>A stored link with the linked name's record as Name.</summary>
+        private JObject NameLinkWithName(JObject link)
+        {
+            var view = (JObject)link.DeepClone();
+            view["Name"] = Find("names", (string)link["NameId"]) is JObject name ? NameView(name) : null;
+            return view;
         }
 
         private JObject NameExtLinkVm(JObject link)

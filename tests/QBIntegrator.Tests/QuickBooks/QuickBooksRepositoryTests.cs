@@ -18,7 +18,7 @@ namespace QBIntegrator.Tests.QuickBooks
     /// The repositories joined as NinjectBindings joins them, over the QuickBooks stand-in. The
     /// stand-in company is shared by the process, so each test makes its own uniquely named records.
     /// </summary>
-    public class QuickBooksRepositoryTests
+    public class QuickBooksRepositoryTests : IDisposable
     {
         static readonly TestLogger Log = new TestLogger();
         static readonly AppConfiguration Config = new AppConfiguration(null, new JsonFileSettings());
@@ -29,6 +29,10 @@ namespace QBIntegrator.Tests.QuickBooks
         readonly QBAccountRepository accounts = new QBAccountRepository(Connection, Log);
         readonly QBCheckRepository checks = new QBCheckRepository(Connection, Log);
         readonly QBDepositRepository deposits = new QBDepositRepository(Connection, Log);
+
+        // The connection's open flag is static: closing after each test leaves no session behind
+        // for the program's own session manager.
+        public void Dispose() => Connection.Dispose();
 
         static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
 

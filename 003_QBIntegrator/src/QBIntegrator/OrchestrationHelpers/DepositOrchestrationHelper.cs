@@ -105,10 +105,11 @@ namespace QBIntegrator.OrchestrationHelpers
             // subtype makes Cast throw before anything is posted.
             InsureAccounts(mdlDepositsToProcess.Cast<CheckDepositViewModel>().ToList());
 
-            // Modify for AccountsPayable
-            ModifyForAccountsPayable(ValidateChecksOrDeposits(mdlDepositsToProcess));
+            // Modify for AccountsPayable; only the deposits that pass validation are posted.
+            var validDeposits = ValidateChecksOrDeposits(mdlDepositsToProcess);
+            ModifyForAccountsPayable(validDeposits);
 
-            foreach (DepositViewModel deposit in mdlDepositsToProcess)
+            foreach (DepositViewModel deposit in validDeposits)
             {
                 // Process Deposit Request here
                 QBDeposit qbDeposit = GetQbDepositfromValravikDepositView(deposit);

@@ -1,6 +1,7 @@
 using Microsoft.Identity.Client;
 using QBIntegrator.Models.Valravik.Login;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Configuration;
 using System.Reflection;
 
@@ -33,9 +34,13 @@ namespace SelteTia.Configuration
 
         public string IntegrationId => Read("QBIntegrationId", "");
 
+        // Read once: under Mono the first use of System.Web (HttpUtility in the web helpers) swaps
+        // the configuration system, and appSettings read after that come back empty.
+        private static readonly NameValueCollection AppSettings = new NameValueCollection(ConfigurationManager.AppSettings);
+
         private static string Read(string key, string defaultValue)
         {
-            return ConfigurationManager.AppSettings[key] ?? defaultValue;
+            return AppSettings[key] ?? defaultValue;
         }
     }
 }

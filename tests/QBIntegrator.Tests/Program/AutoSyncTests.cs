@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Interop.QBFC15;
+using QBIntegrator.Configuration;
+using QBIntegrator.Models.Enums;
+using QBIntegrator.Models.Interfaces.Helpers;
+using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
+using QBIntegrator.Models.Interfaces.Repositories;
+using QBIntegrator.Models.Valravik.TimesAndValues;
+using QBIntegrator.Tests.Window;
+using SelteTia.Needles;
+using SelteTia.UserInterface;
+using Xunit;
+
+namespace QBIntegrator.Tests.Program
+{
+    /// <summary>
+    /// One pass of the main window's timed sync: checks changed or deleted in QuickBooks carry
+    /// their amount, or their deletion, to the payments of the web service.
+    /// </summary>
+    [Collection("Program")]
+    public class AutoSyncTests : WindowTestBase
+    {
+        public AutoSyncTests(ProgramFixture fixture) : base(fixture) => QBCompanyFile.Reset();
+
+        static string Payment(ValravikService.ValravikServer server, string requestId)
+        {
+            var paymentId = (string)server.Records("checkRequests").Single(r => ((string)r["Id"]).EndsWith(requestId))["ValuePaymentId"];
+            var payment = server.Records("payments").Single(p => (string)p["Id"] == paymentId);
+            return $"{(decimal)payment["Amount"]} {(string)payment["Reference"]} {payment["PaidTo"]?.Type == Newtonsoft.Json.Linq.JTokenType.Object}";
+        }
+
+        [Fact]
+        public void TimerPassCarriesAChangedCheckAndADeletedOneToTheirPayments()
+        {
+            // Request 01 goes to QuickBooks as a check; request 04 was paid by check 0999, deleted since.
+            Link("aa000000-0000-4000-8000-000000000003", "20-1600000000", QBLinkType.QBVendor);
+            Link("aa000000-0000-4000-8000-000000000001", "30-1600000000", QBLinkType.QBCustomer);
+            var before = DateTime.Now.AddMinutes(-1);
+            Get<ICheckOrchestrationHelper>().PostValravikChecksToQuickBooks(Checks().Where(c => c.Id.ToString().EndsWith("01")).ToList());
+            var deletedPayment = (string)Fixture.Server.Records("checkRequests").Single(r => ((string)r["Id"]).EndsWith("04"))["ValuePaymentId"];
+            var payments = Get<IValuePaymentHelper>();
+            var posted = payments.GetValuePaymentsByIds(new List<Guid> { new Guid(deletedPayment) }).Single();
+            posted.Reference = "0999";
+            payments.UpdateValuePayment(posted);
+            Get<ITimesAndValuesHelper>().AddNewValuePaymentLink(new ValuePaymentExtLinkVM
+            {
+                ValuePaymentId = new Guid(deletedPayment), ExtLinkId = "64-1600000000", TxnLineId = "65-1600000000",
+                LinkType = ExtLinkType.QBCheck, ExtProgramType = ExtLinkProgramType.QuickBooksDesktop, CompanyId = Company
+            });
+
+            var checks = Get<ICheckRepository>();
+            var check = checks.FindChecks("", before).Single();
+            check.ExpenseLines.Single().Value = 150.25;
+            checks.UpdateCheck(check);
+            // The deletion happened before this window's first sync.
+            Get<IJsonFileSettings>().SetLastCheckSync(new DateTime(2024, 3, 1));
+
+            using (var window = Get<FrmPendingTransaction>())
+            {
+                window.Show();
+                Pump(() => Field<List<QBIntegrator.Models.Integrator.CheckViewModel>>(window, "listChecks"), l => l.Count > 0);
+                // The pass reports back on the window's thread, as under the program's message loop.
+                var context = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                var done = false;
+                Field<BackgroundWorker>(window, "bgWorkerTimer").RunWorkerCompleted += (s, e) => done = !e.Cancelled;
+                Call(window, "timer_Tick", null, EventArgs.Empty);
+                Assert.True(Pump(() => done, d => d));
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+
+            Assert.Equal("150.25 " + check.RefNumber + " True", Payment(Fixture.Server, "01"));
+            Assert.Equal("0 0999 DELETED False", Payment(Fixture.Server, "04"));
+            Assert.True(Get<IJsonFileSettings>().GetLastCheckSync() > before);
+        }
+    }
+}

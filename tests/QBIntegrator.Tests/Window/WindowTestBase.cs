@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Ninject;
+using QBIntegrator.Models.Integrator;
+using QBIntegrator.Models.Interfaces.Helpers;
+using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
+using QBIntegrator.Tests.Program;
+using SelteTia;
+using SelteTia.Needles;
+using SelteTia.UserInterface;
+
+namespace QBIntegrator.Tests.Window
+{
+    /// <summary>
+    /// Signs in to a freshly loaded web-service stand-in and points the settings at the QuickBooks
+    /// stand-in company, as the setup wizard would. Dialogs the window opens are answered by
+    /// <see cref="Answer"/>.
+    /// </summary>
+    public abstract class WindowTestBase
+    {
+        protected const string Company = "Harbor Street Law";
+        protected readonly ProgramFixture Fixture;
+
+        protected WindowTestBase(ProgramFixture fixture)
+        {
+            Fixture = fixture;
+            // Every test starts from data.json again.
+            fixture.Server.Stop();
+            fixture.Server.Start(fixture.Server.Port);
+            AppSettings.GetSettings();
+            Common.Settings.VALRAVIKCompanyId = "DEMOFIRM";
+            using (var login = fixture.Kernel.Get<FrmLogin>())
+                login.SignInAsync("jdoe", "Passw0rd!").GetAwaiter().GetResult();
+            Common.Settings.QBSetupWizard = true;
+            Common.Settings.QBCompanyName = Company;
+            Common.Settings.QuickBooksFile = "/data/Harbor Street Law.qbw";
+            AppSettings.SaveSettings();
+        }
+
+        protected T Get<T>() => Fixture.Kernel.Get<T>();
+
+        protected List<CheckViewModel> Checks(CheckFilter filter = null) =>
+            Get<ICheckOrchestrationHelper>().GetChecks(filter ?? new CheckFilter()).Results;
+
+        /// <summary>Links a name of the web service to an existing QuickBooks vendor or customer.</summary>
+        protected void Link(string nameId, string listId, QBLinkType type) =>
+            Get<INameHelper>().AddNameLink(new MdlPostNewNameLink
+            {
+                nameExternalLinks = new List<MdlNameExternalLink>
+                {
+                    new MdlNameExternalLink { NameId = nameId, ExternalObjectId = listId, LinkType = type, ExtProgramType = 1, ExtProgramId = Company, SyncOption = 1 }
+                }
+            });
+
+        protected static object Call(object target, string method, params object[] args) =>
+            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+
+        protected static T Field<T>(object target, string field) =>
+            (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+
+        /// <summary>Runs the window's messages until the value read passes (10 s at most).</summary>
+        protected static T Pump<T>(Func<T> read, Func<T, bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(10);
+            T value;
+            while (!done(value = read()) && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return value;
+        }
+
+        /// <summary>
+        /// Answers the next modal dialogs in turn: each step gets the dialog once it is open.
+        /// </summary>
+        protected static void Answer(params Action<Form>[] steps)
+        {
+            var queue = new Queue<Action<Form>>(steps);
+            var seen = new HashSet<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !seen.Contains(f));
+                if (dialog == null) return;
+                seen.Add(dialog);
+                queue.Dequeue()(dialog);
+                if (queue.Count == 0) timer.Dispose();
+            };
+            timer.Start();
+        }
+
+        /// <summary>Clicks the dialog's button of that text (a message box's Yes or OK).</summary>
+        protected static Action<Form> Click(string text) => f => f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
+    }
+}
