@@ -30,8 +30,10 @@ namespace QBIntegrator.Tests.QuickBooks
         readonly QBCheckRepository checks = new QBCheckRepository(Connection, Log);
         readonly QBDepositRepository deposits = new QBDepositRepository(Connection, Log);
 
-        // The connection's open flag is static: closing after each test leaves no session behind
-        // for the program's own session manager.
+        // The connection's open flag is static and shared with the program's own session manager:
+        // each test opens this manager's session and closes it afterwards.
+        public QuickBooksRepositoryTests() => QuickBooksConnection.Connected = false;
+
         public void Dispose() => Connection.Dispose();
 
         static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
