@@ -179,10 +179,10 @@ namespace ValravikService
         {
             _data = data;
             _store.Clear();
-            foreach (var name in new[] { "staff", "valueCodes", "paidBy", "paidTo", "names", "cases" })
+            foreach (var name in new[] { "staff", "valueCodes", "paidBy", "paidTo", "names", "cases", "nameLinks" })
                 _store[name] = (data[name] as JArray ?? new JArray()).OfType<JObject>().Select(o => (JObject)o.DeepClone()).ToList();
             foreach (var name in new[] { "checkRequests", "depositRequests", "timesAndValues", "payments", "valueItemExtLinks",
-                         "valuePaymentExtLinks", "nameLinks", "nameQueue", "accounts", "integrations" })
+                         "valuePaymentExtLinks", "nameQueue", "accounts", "integrations" })
                 _store[name] = new List<JObject>();
 
             // Requests are stored in the shape the client reads, with case, party, payee/payor and

@@ -50,7 +50,7 @@ namespace QBIntegrator.Tests.Program
 
                 Assert.Equal(("View Link", "Provider", ""), (row.Link, row.Type, row.AddLink));
             }
-            var link = Fixture.Server.Records("nameLinks").Single();
+            var link = Fixture.Server.Records("nameLinks").Last();
             Assert.Equal(("aa000000-0000-4000-8000-000000000003", "20-1600000000", 2, Company),
                 ((string)link["NameId"], (string)link["ExternalObjectId"], (int)link["LinkType"], (string)link["ExtProgramId"]));
             var found = Get<INameHelper>().GetNameExtLink(new Guid("aa000000-0000-4000-8000-000000000003"), QBLinkType.QBVendor, Company).Results.Single();
@@ -66,7 +66,7 @@ namespace QBIntegrator.Tests.Program
                 var row = SearchAndOpen(linking, "Carter", "colAddLink", f => Call(f, "btnCreate_Click", null, EventArgs.Empty));
                 Assert.Equal(("View Link", "Party"), (row.Link, row.Type));
             }
-            var link = Fixture.Server.Records("nameLinks").Single();
+            var link = Fixture.Server.Records("nameLinks").Last();
             Assert.Equal(("aa000000-0000-4000-8000-000000000002", 1, Company), ((string)link["NameId"], (int)link["LinkType"], (string)link["ExtProgramId"]));
             var customers = Get<ICustomerRepository>();
             var customer = customers.GetCustomerByListId((string)link["ExternalObjectId"]).Single();

@@ -61,10 +61,10 @@ namespace QBIntegrator.Tests.Web
         {
             var names = _fixture.Get<INameHelper>();
 
-            var garcia = names.SearchNames(null, "name", "Garcia", null).Results.Single();
-            Assert.Equal("Maria Garcia", garcia.FullName);
-            Assert.Equal("Link", garcia.Link);
-            Assert.Empty(names.SearchNames(Web.Company, "name", "Garcia", null).Results);
+            var carter = names.SearchNames(null, "name", "Carter", null).Results.Single();
+            Assert.Equal("John P Carter", carter.FullName);
+            Assert.Equal("Link", carter.Link);
+            Assert.Empty(names.SearchNames(Web.Company, "name", "Carter", null).Results);
             Assert.Equal(2, names.SearchNames(null, "case", "Workers Comp", null).Results.Count);
         }
 
