@@ -187,7 +187,7 @@ namespace QBIntegrator.Tests.QuickBooks
         {
             var bills = new QBBillRepository(Connection, Log);
             var page = bills.GetQBBillsByFilter();
-            Assert.Equal(new[] { "CC-88", "HP-3301" }, page.Results.Select(b => b.RefNo).OrderBy(r => r));
+            Assert.Equal(new[] { "AM-5521", "CC-88", "CI-0902", "HP-3301" }, page.Results.Select(b => b.RefNo).OrderBy(r => r));
             Assert.True(string.IsNullOrEmpty(page.ContinuationToken));
 
             QBBill bill = bills.GetQBBillsByFilter(new List<string> { "21-1600000000" }).Results.Single();
