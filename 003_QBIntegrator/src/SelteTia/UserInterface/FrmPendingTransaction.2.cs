@@ -416,6 +416,9 @@ namespace SelteTia.UserInterface
                 StartTimer();
                 Cursor = Cursors.WaitCursor;
                 lblCheckTotal.Text = "Initializing application..........";
+                // The handle must exist before the worker starts, so that it marshals its work onto
+                // this thread (under Mono, Load can run before the handle is created).
+                _ = Handle;
                 bgWorker.RunWorkerAsync();
             }
             else
