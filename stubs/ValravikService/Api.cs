@@ -252,7 +252,8 @@ namespace ValravikService
                 var caseRecord = Collection("cases").FirstOrDefault(c => (string)c["CaseNumber"] == ((string)bill["CaseNumber"])?.Trim());
                 var providerLink = FindNameLinks((string)bill["ProviderExtId"], null, 2, company).FirstOrDefault();
                 var provider = providerLink == null ? null : Find("names", (string)providerLink["NameId"]);
-                if (caseRecord == null || provider == null)
+                // A bill line already posted as a value (linked by its TxnLineId) is not offered again.
+                if (caseRecord == null || provider == null || FindValueLinks("valueItemExtLinks", new List<string> { (string)bill["TxnLineId"] }, new List<string>(), "ValueItemId").Any())
                     continue;
                 var billToLink = FindNameLinks((string)bill["BillToExtId"], null, 1, company).FirstOrDefault();
                 var parties = caseRecord["Parties"]?.OfType<JObject>().ToList() ?? new List<JObject>();

@@ -1,0 +1,48 @@
+using System;
+using System.Linq;
+using Interop.QBFC15;
+using QBIntegrator.Models.Valravik;
+using QBIntegrator.Models.Valravik.CaseExpenses;
+using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
+using QBIntegrator.Tests.Program;
+using Xunit;
+
+namespace QBIntegrator.Tests.Window
+{
+    /// <summary>
+    /// The case expenses and settlement deposits tabs: paid QuickBooks bills and deposits on case
+    /// jobs, previewed against the web service and posted there as values.
+    /// </summary>
+    [Collection("Program")]
+    public class CaseExpenseAndSettlementTests : WindowTestBase
+    {
+        public CaseExpenseAndSettlementTests(ProgramFixture fixture) : base(fixture) => QBCompanyFile.Reset();
+
+        [Fact]
+        public void PaidBillLinesOnCaseJobsListAndPostAsLinkedValues()
+        {
+            var expenses = Get<IExpenseOrchestrationHelper>();
+            var line = expenses.GetQBExpenseLinesByFilter(new CaseExpenseFilters()).Results.Single();
+            Assert.Equal(("1002", "CI-0902", "1005", 640d), (line.Case.CaseNumber, line.Reference, line.CheckNo, line.Amount));
+            Assert.Empty(expenses.GetQBExpenseLinesByFilter(new CaseExpenseFilters { Memo = "no such memo" }).Results);
+
+            expenses.ProcessCaseExpenseLineToValravik(line, new Guid("bc000000-0000-4000-8000-000000000002"));
+
+            Assert.Equal(line.ExpenseLineId, (string)Fixture.Server.Records("valueItemExtLinks").Single()["ExtLinkId"]);
+            Assert.Empty(expenses.GetQBExpenseLinesByFilter(new CaseExpenseFilters()).Results);
+        }
+
+        [Fact]
+        public void SettlementDepositLinesOnCaseJobsListAndPostAsLinkedValues()
+        {
+            var settlements = Get<ISettlementOrchestrationHelper>();
+            var line = settlements.GetQBSettlementDepositsByFilter(new SettlementDepositsFilters(), "").Results.Single();
+            Assert.Equal(("1001", "Maria Garcia", 12000d), (line.Case.CaseNumber, line.Provider.FullName, line.Amount));
+
+            settlements.ProcessSettlementDepositLineToValravik(line, new Guid("bc000000-0000-4000-8000-000000000003"));
+
+            Assert.Equal(line.SettlementLineId, (string)Fixture.Server.Records("valueItemExtLinks").Single()["ExtLinkId"]);
+            Assert.Empty(settlements.GetQBSettlementDepositsByFilter(new SettlementDepositsFilters(), "").Results);
+        }
+    }
+}
