@@ -223,6 +223,9 @@ namespace Interop.QBFC15
             var hit = types.SelectMany(Records).FirstOrDefault(o => Blank(id) ? Eq((string)o.Element("FullName"), fullName) : (string)o.Element("ListID") == id);
             if (hit == null)
                 throw new QBError(3140, $"There is an invalid reference to QuickBooks {r.Name.LocalName} \"{(Blank(id) ? fullName : id)}\" in the {owner}.");
+            // A transaction may not name an inactive record.
+            if (IsTxn(owner) && (string)hit.Element("IsActive") == "false")
+                throw new QBError(3140, $"There is an invalid reference to QuickBooks {r.Name.LocalName} \"{(string)hit.Element("FullName")}\" in the {owner}: it is inactive.");
             r.RemoveNodes();
             r.Add(new XElement("ListID", (string)hit.Element("ListID")), new XElement("FullName", (string)hit.Element("FullName")));
         }

@@ -37,9 +37,16 @@ namespace QBIntegrator.Tests.Window
 
             Assert.All(all, d => Assert.True(d.IsPosted));
             Assert.Empty(Deposits());
-            var posted = Get<IDepositRepository>().GetDepositsByFilters(null, null, null, null).Results.Where(d => d.TransactionDate >= before.Date && d.Memo != null && d.Memo.Contains("Retainer")).ToList();
+            var qbDeposits = Get<IDepositRepository>().GetDepositsByFilters(null, null, null, null).Results;
+            var posted = qbDeposits.Where(d => d.TransactionDate >= before.Date && d.Memo != null && d.Memo.Contains("Retainer")).ToList();
             Assert.Equal("Operating Account", posted.Single().DepositToAccountRef.FullName);
-            Assert.Equal(2, Fixture.Server.Records("valuePaymentExtLinks").Count(l => (int)l["LinkType"] == (int)QBIntegrator.Models.Enums.ExtLinkType.QBDeposit));
+            // Each request is linked to the line of its own deposit.
+            foreach (var deposit in all)
+            {
+                var link = Fixture.Server.Records("valuePaymentExtLinks").Single(l => (string)l["ValuePaymentId"] == deposit.ValuePaymentId.ToString());
+                var qbDeposit = qbDeposits.Single(d => d.TransactionId == (string)link["ExtLinkId"]);
+                Assert.Equal((deposit.Amount, qbDeposit.DepositLines.Single().TxnLineID, (int)QBIntegrator.Models.Enums.ExtLinkType.QBDeposit), (qbDeposit.Amount, (string)link["TxnLineId"], (int)link["LinkType"]));
+            }
         }
 
         [Fact]
