@@ -456,9 +456,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (column.ColumnEdit is RepositoryItemButtonEdit edit)
             {
                 Rectangle[] buttons = ButtonBounds(edit, new Rectangle(0, 0, shown.Width, _grid.Rows[e.RowIndex].Height));
+                // Raised once the grid has finished with the click, as the handler may remove the row.
                 for (int i = 0; i < buttons.Length; i++)
                 {
-                    if (buttons[i].Contains(e.Location)) edit.RaiseButtonClick(edit.Buttons[i]);
+                    EditorButton button = edit.Buttons[i];
+                    if (buttons[i].Contains(e.Location)) _grid.BeginInvoke(new Action(() => edit.RaiseButtonClick(button)));
                 }
             }
             else if (column.ColumnEdit is RepositoryItemHyperLinkEdit link)

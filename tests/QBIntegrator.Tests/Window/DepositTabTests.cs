@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using QBIntegrator.Models.Integrator;
 using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
 using QBIntegrator.Models.Interfaces.Repositories;
 using QBIntegrator.Tests.Program;
 using SelteTia.Needles;
+using SelteTia.UserInterface;
 using Xunit;
 
 namespace QBIntegrator.Tests.Window
@@ -33,9 +35,22 @@ namespace QBIntegrator.Tests.Window
             Assert.Equal("Prairie Mutual Insurance", Deposits(new DepositFilter { Memo = "Settlement" }).Single().Payor.FullName);
             var before = DateTime.Now.AddMinutes(-1);
 
-            Get<IDepositOrchestrationHelper>().PostValravikDepositsToQuickBooks(all);
+            using (var window = Get<FrmPendingTransaction>())
+            {
+                window.Show();
+                Pump(() => Field<List<CheckViewModel>>(window, "listChecks"), l => l.Count > 0);
+                Field<TabControl>(window, "tbMain").SelectedIndex = 1;
+                var list = Pump(() => Field<List<DepositViewModel>>(window, "listDeposits"), l => l.Count > 0);
+                all = list.ToList();
+                all.ForEach(d => d.IsSelected = true);
 
-            Assert.All(all, d => Assert.True(d.IsPosted));
+                // Posted in the dialog's default order, then the count of posted rows is shown.
+                var done = false;
+                Answer(f => Call(f, "btnYes_Click", null, EventArgs.Empty), f => { Click("OK")(f); done = true; });
+                Call(window, "tsBtnPost_Click", null, EventArgs.Empty);
+                Pump(() => done, d => d);
+                Assert.Empty(Field<List<DepositViewModel>>(window, "listDeposits"));
+            }
             Assert.Empty(Deposits());
             var qbDeposits = Get<IDepositRepository>().GetDepositsByFilters(null, null, null, null).Results;
             var posted = qbDeposits.Where(d => d.TransactionDate >= before.Date && d.Memo != null && d.Memo.Contains("Retainer")).ToList();

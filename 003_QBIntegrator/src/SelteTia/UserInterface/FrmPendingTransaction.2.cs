@@ -106,7 +106,7 @@ namespace SelteTia.UserInterface
             // With no sort column, deposits are posted grouped by value code.
             if (string.IsNullOrEmpty(sortByColumn))
             {
-                return selectedDeposits.OrderBy(s => s.ValueCode).ToList();
+                return selectedDeposits.OrderBy(s => s.ValueCode?.Title ?? string.Empty).ToList();
             }
             return GetSortedDeposits(selectedDeposits, sortByColumn).ToList();
         }
