@@ -62,8 +62,7 @@ namespace QBIntegrator.Tests.Program
 
             using (var window = Get<FrmPendingTransaction>())
             {
-                window.Show();
-                Pump(() => Field<List<QBIntegrator.Models.Integrator.CheckViewModel>>(window, "listChecks"), l => l.Count > 0);
+                ShowLoaded(window);
                 // The pass reports back on the window's thread, as under the program's message loop.
                 var context = SynchronizationContext.Current;
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());

@@ -69,8 +69,7 @@ namespace QBIntegrator.Tests.Window
             using (var window = Get<FrmPendingTransaction>())
             {
                 // Load runs the start-up work in the background and joins the window's thread.
-                window.Show();
-                var list = Pump(() => Field<List<CheckViewModel>>(window, "listChecks"), l => l.Count > 0);
+                var list = ShowLoaded(window);
 
                 var export = Fixture.Server.Records("accounts").Last();
                 Assert.Equal(Company, (string)export["CompanyId"]);

@@ -6,7 +6,6 @@ using QBIntegrator.Models.Integrator;
 using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
 using QBIntegrator.Models.Interfaces.Repositories;
 using QBIntegrator.Tests.Program;
-using SelteTia.Needles;
 using SelteTia.UserInterface;
 using Xunit;
 
@@ -18,10 +17,7 @@ namespace QBIntegrator.Tests.Window
         public DepositTabTests(ProgramFixture fixture) : base(fixture)
         {
             // Payors and parties linked to QuickBooks names, so posting asks nothing.
-            Link("aa000000-0000-4000-8000-000000000005", "20-1600000000", QBLinkType.QBVendor);
-            Link("aa000000-0000-4000-8000-000000000002", "21-1600000000", QBLinkType.QBVendor);
-            Link("aa000000-0000-4000-8000-000000000001", "30-1600000000", QBLinkType.QBCustomer);
-            Link("aa000000-0000-4000-8000-000000000002", "32-1600000000", QBLinkType.QBCustomer);
+            LinkRequestNames();
         }
 
         List<DepositViewModel> Deposits(DepositFilter filter = null) =>
@@ -37,8 +33,7 @@ namespace QBIntegrator.Tests.Window
 
             using (var window = Get<FrmPendingTransaction>())
             {
-                window.Show();
-                Pump(() => Field<List<CheckViewModel>>(window, "listChecks"), l => l.Count > 0);
+                ShowLoaded(window);
                 Field<TabControl>(window, "tbMain").SelectedIndex = 1;
                 var list = Pump(() => Field<List<DepositViewModel>>(window, "listDeposits"), l => l.Count > 0);
                 all = list.ToList();

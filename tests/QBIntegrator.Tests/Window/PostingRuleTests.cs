@@ -81,8 +81,7 @@ namespace QBIntegrator.Tests.Window
 
             using (var window = Get<FrmPendingTransaction>())
             {
-                window.Show();
-                var list = Pump(() => Field<List<CheckViewModel>>(window, "listChecks"), l => l.Count > 0);
+                var list = ShowLoaded(window);
                 // Posted in the order requested: the Acme check, then the clerk's, then Coastal's.
                 list.Where(c => !c.Id.ToString().EndsWith("04")).ToList().ForEach(c => c.IsSelected = true);
 

@@ -6,7 +6,6 @@ using QBIntegrator.Models.Integrator;
 using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
 using QBIntegrator.Models.Interfaces.Repositories;
 using QBIntegrator.Tests.Program;
-using SelteTia.Needles;
 using SelteTia.UserInterface;
 using Xunit;
 
@@ -20,11 +19,7 @@ namespace QBIntegrator.Tests.Window
     {
         public RequestTests(ProgramFixture fixture) : base(fixture)
         {
-            // Payors, payees and parties linked to names that QuickBooks holds.
-            Link("aa000000-0000-4000-8000-000000000005", "20-1600000000", QBLinkType.QBVendor);
-            Link("aa000000-0000-4000-8000-000000000002", "21-1600000000", QBLinkType.QBVendor);
-            Link("aa000000-0000-4000-8000-000000000001", "30-1600000000", QBLinkType.QBCustomer);
-            Link("aa000000-0000-4000-8000-000000000002", "32-1600000000", QBLinkType.QBCustomer);
+            LinkRequestNames();
         }
 
         [Fact]
@@ -32,8 +27,7 @@ namespace QBIntegrator.Tests.Window
         {
             using (var window = Get<FrmPendingTransaction>())
             {
-                window.Show();
-                var list = Pump(() => Field<List<CheckViewModel>>(window, "listChecks"), l => l.Count > 0);
+                var list = ShowLoaded(window);
                 var rows = Field<DevExpress.XtraGrid.GridControl>(window, "grdChecks").Controls.OfType<DataGridView>().Single();
                 void Focus(string memo) => rows.CurrentCell = rows.Rows[list.FindIndex(c => c.Memo == memo)].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
                 var trust = new AccountViewModel { ListID = "11-1600000000", FullName = "Trust Account" };

@@ -55,6 +55,22 @@ namespace QBIntegrator.Tests.Window
                 }
             });
 
+        /// <summary>Links the payors, payees and parties of the requests to names that QuickBooks holds.</summary>
+        protected void LinkRequestNames()
+        {
+            Link("aa000000-0000-4000-8000-000000000005", "20-1600000000", QBLinkType.QBVendor);
+            Link("aa000000-0000-4000-8000-000000000002", "21-1600000000", QBLinkType.QBVendor);
+            Link("aa000000-0000-4000-8000-000000000001", "30-1600000000", QBLinkType.QBCustomer);
+            Link("aa000000-0000-4000-8000-000000000002", "32-1600000000", QBLinkType.QBCustomer);
+        }
+
+        /// <summary>Shows the window and runs its messages until its start-up load has filled the checks.</summary>
+        protected static List<CheckViewModel> ShowLoaded(FrmPendingTransaction window)
+        {
+            window.Show();
+            return Pump(() => Field<List<CheckViewModel>>(window, "listChecks"), l => l.Count > 0);
+        }
+
         protected static object Call(object target, string method, params object[] args) =>
             target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
 
