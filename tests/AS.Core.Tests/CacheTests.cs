@@ -52,6 +52,17 @@ namespace AS.Core.Tests
         }
 
         [Fact]
+        public async Task CounterWithAFractionalExpiryGetsItsTtlAndExpires()
+        {
+            Assert.Equal(1, await _cache.AddOrIncrement(1, TimeSpan.FromSeconds(1.5), _scope, "f"));
+
+            var ttl = await TestRedis.Connection.GetDatabase().KeyTimeToLiveAsync(_scope + ":f");
+            Assert.InRange(ttl.Value, TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1.5));
+            await Task.Delay(2000);
+            Assert.Null(await _client.GetStringAsync(_scope + ":f"));
+        }
+
+        [Fact]
         public async Task KeyedAndGlobalCachesPrefixScopeAndTypeName()
         {
             var tenantCache = new KeyedCache(_cache, () => new List<string> { _scope });

@@ -105,18 +105,19 @@ public sealed class RedisCacheClient : IRedisCacheClient
 
                     -- Set expiration if greater than 0
                     if tonumber(ARGV[2]) > 0 then
-                        redis.call('EXPIRE', KEYS[1], ARGV[2])
+                        redis.call('PEXPIRE', KEYS[1], ARGV[2])
                     end
 
                     -- Return the new value
                     return newValue";
 
-                // The expiry is passed in seconds and may be fractional; 0 means no expiry, so a
-                // TimeSpan.Zero or a null expiryTime leaves any existing TTL in place.
+                // The expiry is passed in whole milliseconds (PEXPIRE takes integers only), rounded
+                // up; 0 means no expiry, so a TimeSpan.Zero or a null expiryTime leaves any
+                // existing TTL in place.
                 return (long)await cache.ScriptEvaluateAsync(
                     script,
                     new RedisKey[] { key },
-                    new RedisValue[] { incrementBy, expiryTime?.TotalSeconds ?? 0 });
+                    new RedisValue[] { incrementBy, (long)Math.Ceiling(expiryTime?.TotalMilliseconds ?? 0) });
             });
     }
 
