@@ -528,7 +528,9 @@ namespace ValravikService
         {
             var valueCode = Find("valueCodes", (string)request["ValueCodeId"]);
             var caseRecord = Find("cases", (string)request["CaseId"]);
-            JObject NameRef(string field) => Find("names", (string)request[field]) is JObject n ? new JObject { ["Id"] = n["Id"], ["FullName"] = FullName(n) } : null;
+            JObject NameRef(string id) => Find("names", id) is JObject n ? new JObject { ["Id"] = n["Id"], ["FullName"] = FullName(n) } : null;
+            // PartyId is the case party's own id, as the case preview gives it.
+            var party = caseRecord?["Parties"]?.OfType<JObject>().FirstOrDefault(pt => SameId(pt["Id"], (string)request["PartyId"]));
             var staff = Find("staff", (string)request["StaffId"]);
             var total = (decimal?)request["TotalAmount"] ?? 0m;
             return new JObject
@@ -539,9 +541,9 @@ namespace ValravikService
                 {
                     ["Id"] = valueCode["Id"], ["Title"] = valueCode["Title"], ["CreditDebit"] = valueCode["CreditDebit"], ["Type"] = valueCode["Type"]
                 },
-                ["Provider"] = NameRef("ProviderId"),
-                ["Party"] = NameRef("PartyId"),
-                ["BillTo"] = NameRef("BillToId") ?? NameRef("PartyId"),
+                ["Provider"] = NameRef((string)request["ProviderId"]),
+                ["Party"] = party == null ? null : PartyMin(party),
+                ["BillTo"] = NameRef((string)request["BillToId"]) ?? NameRef((string)party?["NameId"]),
                 ["Staff"] = staff == null ? null : new JObject { ["Id"] = staff["Id"], ["StaffCode"] = staff["StaffCode"] },
                 ["Memo"] = request["Memo"],
                 ["TotalAmount"] = total,

@@ -230,7 +230,7 @@ namespace ValravikService
                 ["ProviderId"] = raw[counterpartIdField],
                 ["Memo"] = raw["Memo"],
                 ["TotalAmount"] = raw["Amount"],
-                ["PartyId"] = party?["NameId"],
+                ["PartyId"] = partyId,
                 ["CaseId"] = raw["CaseId"],
                 ["StaffId"] = raw["StaffId"],
                 ["StartServiceDate"] = raw["RequestedDate"]

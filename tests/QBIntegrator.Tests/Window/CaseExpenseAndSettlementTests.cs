@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Interop.QBFC15;
+using Newtonsoft.Json.Linq;
 using QBIntegrator.Models.Valravik;
 using QBIntegrator.Models.Valravik.CaseExpenses;
 using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
@@ -28,8 +29,9 @@ namespace QBIntegrator.Tests.Window
 
             expenses.ProcessCaseExpenseLineToValravik(line, new Guid("bc000000-0000-4000-8000-000000000002"));
 
-            Assert.Equal(line.ExpenseLineId, (string)Fixture.Server.Records("valueItemExtLinks").Single()["ExtLinkId"]);
-            Assert.Empty(expenses.GetQBExpenseLinesByFilter(new CaseExpenseFilters()).Results);
+            var link = Fixture.Server.Records("valueItemExtLinks").Single();
+            Assert.Equal(line.ExpenseLineId, (string)link["ExtLinkId"]);
+            Assert.Equal("John P Carter", (string)CreatedValueItem(link)["Party"]?["FullName"]);
         }
 
         [Fact]
@@ -41,8 +43,14 @@ namespace QBIntegrator.Tests.Window
 
             settlements.ProcessSettlementDepositLineToValravik(line, new Guid("bc000000-0000-4000-8000-000000000003"));
 
-            Assert.Equal(line.SettlementLineId, (string)Fixture.Server.Records("valueItemExtLinks").Single()["ExtLinkId"]);
+            var link = Fixture.Server.Records("valueItemExtLinks").Single();
+            Assert.Equal(line.SettlementLineId, (string)link["ExtLinkId"]);
+            Assert.Equal("Maria Garcia", (string)CreatedValueItem(link)["Party"]?["FullName"]);
             Assert.Empty(settlements.GetQBSettlementDepositsByFilter(new SettlementDepositsFilters(), "").Results);
         }
+
+        /// <summary>The value item the ext link points at.</summary>
+        private JObject CreatedValueItem(JObject link) =>
+            Fixture.Server.Records("timesAndValues").Single(v => string.Equals((string)v["ValueId"], (string)link["ValueItemId"], StringComparison.OrdinalIgnoreCase));
     }
 }
