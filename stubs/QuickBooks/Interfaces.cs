@@ -15,7 +15,6 @@ namespace Interop.QBFC15
     public enum ENOpenMode { omSingleUser, omMultiUser, omDontCare }
     public enum ENReleaseLevel { rlPreAlpha, rlAlpha, rlBeta, rlRelease }
     public enum ENTxnDelType { tdtBill, tdtCheck, tdtDeposit }
-    public enum ENPaymentMethodType { pmtAmericanExpress, pmtCash, pmtCheck, pmtDebitCard, pmtECheck, pmtMasterCard, pmtOther, pmtVisa }
 
     /// <summary>Response kinds; the program compares them after (int) casts, so every value is distinct.</summary>
     public enum ENResponseType
@@ -25,18 +24,18 @@ namespace Interop.QBFC15
         rtCustomerAddRs = 7, rtCustomerModRs = 8, rtCustomerQueryRs = 9,
         rtVendorAddRs = 10, rtVendorModRs = 11, rtVendorQueryRs = 12,
         rtDepositAddRs = 13, rtDepositModRs = 14, rtDepositQueryRs = 15,
-        rtCompanyQueryRs = 16, rtTxnDeletedQueryRs = 17, rtPaymentMethodAddRs = 18,
+        rtCompanyQueryRs = 16, rtTxnDeletedQueryRs = 17,
         rtBillRetList = 19, rtJobTypeRet = 20, rtJobTypeRetList = 21, rtOREntityRetList = 22
     }
 
     // Value wrappers
-    public interface IQBStringType { void SetValue(string val); string GetValue(); string GetAsString(); }
-    public interface IQBIDType { void SetValue(string val); string GetValue(); string GetAsString(); }
-    public interface IQBBoolType { void SetValue(bool val); bool GetValue(); string GetAsString(); }
-    public interface IQBAmountType { void SetValue(double val); double GetValue(); string GetAsString(); }
-    public interface IQBIntType { void SetValue(int val); int GetValue(); string GetAsString(); }
-    public interface IQBDateType { void SetValue(DateTime val); DateTime GetValue(); string GetAsString(); }
-    public interface IQBDateTimeType { void SetValue(DateTime val, bool asDateOnly = false); DateTime GetValue(); string GetAsString(); }
+    public interface IQBStringType { void SetValue(string val); string GetValue(); }
+    public interface IQBIDType { void SetValue(string val); string GetValue(); }
+    public interface IQBBoolType { void SetValue(bool val); bool GetValue(); }
+    public interface IQBAmountType { void SetValue(double val); double GetValue(); }
+    public interface IQBIntType { void SetValue(int val); }
+    public interface IQBDateType { void SetValue(DateTime val); DateTime GetValue(); }
+    public interface IQBDateTimeType { void SetValue(DateTime val, bool asDateOnly = false); DateTime GetValue(); }
     public interface IQBENType<T> { void SetValue(T val); T GetValue(); string GetAsString(); }
     public interface IQBENAccountTypeType : IQBENType<ENAccountType> { }
     public interface IQBENSpecialAccountTypeType : IQBENType<ENSpecialAccountType> { }
@@ -47,13 +46,12 @@ namespace Interop.QBFC15
     public interface IQBENiteratorType : IQBENType<ENiterator> { }
     public interface IQBENmetaDataType : IQBENType<ENmetaData> { }
     public interface IQBENTxnDelTypeType : IQBENType<ENTxnDelType> { }
-    public interface IQBENPaymentMethodTypeType : IQBENType<ENPaymentMethodType> { }
-    public interface IQBENResponseTypeType { int GetValue(); string GetAsString(); }
+    public interface IQBENResponseTypeType { int GetValue(); }
 
     // Simple lists
-    public interface IBSTRList { void Add(string val); int Count { get; } string GetAt(int index); }
-    public interface IENAccountTypeList { void Add(ENAccountType val); int Count { get; } }
-    public interface IENTxnDelTypeList { void Add(ENTxnDelType val); int Count { get; } }
+    public interface IBSTRList { void Add(string val); }
+    public interface IENAccountTypeList { void Add(ENAccountType val); }
+    public interface IENTxnDelTypeList { void Add(ENTxnDelType val); }
 
     // Session and messages
     public interface IQBSessionManager
@@ -78,7 +76,6 @@ namespace Interop.QBFC15
         IDepositAdd AppendDepositAddRq(); IDepositMod AppendDepositModRq(); IDepositQuery AppendDepositQueryRq();
         IEntityQuery AppendEntityQueryRq();
         IJobTypeAdd AppendJobTypeAddRq(); IJobTypeQuery AppendJobTypeQueryRq();
-        IPaymentMethodAdd AppendPaymentMethodAddRq();
         ITxnDeletedQuery AppendTxnDeletedQueryRq();
         IVendorAdd AppendVendorAddRq(); IVendorMod AppendVendorModRq(); IVendorQuery AppendVendorQueryRq();
     }
@@ -88,7 +85,6 @@ namespace Interop.QBFC15
     {
         int StatusCode { get; }
         string StatusMessage { get; }
-        string StatusSeverity { get; }
         object Detail { get; }
         IQBENResponseTypeType Type { get; }
         string iteratorID { get; }
@@ -97,7 +93,7 @@ namespace Interop.QBFC15
 
     // Query filters
     public interface IAccountQuery { IQBENmetaDataType metaData { get; } IORAccountListQuery ORAccountListQuery { get; } }
-    public interface IORAccountListQuery { IBSTRList ListIDList { get; } IBSTRList FullNameList { get; } IAccountListFilter AccountListFilter { get; } }
+    public interface IORAccountListQuery { IBSTRList FullNameList { get; } IAccountListFilter AccountListFilter { get; } }
     public interface IAccountListFilter { IORNameFilter ORNameFilter { get; } IENAccountTypeList AccountTypeList { get; } }
     public interface IORNameFilter { INameFilter NameFilter { get; } }
     public interface INameFilter { IQBENMatchCriterionType MatchCriterion { get; } IQBStringType Name { get; } }
@@ -122,7 +118,7 @@ namespace Interop.QBFC15
     public interface IBillFilter { IQBIntType MaxReturned { get; } IORDateRangeFilter ORDateRangeFilter { get; } IEntityFilter EntityFilter { get; } IORRefNumberFilter ORRefNumberFilter { get; } IQBENPaidStatusType PaidStatus { get; } }
     public interface IORRefNumberFilter { IRefNumberFilter RefNumberFilter { get; } }
     public interface IRefNumberFilter { IQBENMatchCriterionType MatchCriterion { get; } IQBStringType RefNumber { get; } }
-    public interface IDepositQuery { IQBENmetaDataType metaData { get; } IQBENiteratorType iterator { get; } IQBStringType iteratorID { get; } IQBBoolType IncludeLineItems { get; } IORDepositQuery ORDepositQuery { get; } }
+    public interface IDepositQuery { IQBENiteratorType iterator { get; } IQBStringType iteratorID { get; } IQBBoolType IncludeLineItems { get; } IORDepositQuery ORDepositQuery { get; } }
     public interface IORDepositQuery { IDepositFilter DepositFilter { get; } }
     public interface IDepositFilter { IQBIntType MaxReturned { get; } IORDateRangeFilter ORDateRangeFilter { get; } IEntityFilter EntityFilter { get; } }
     public interface ICompanyQuery { }
@@ -159,13 +155,12 @@ namespace Interop.QBFC15
     public interface IORDepositLineAdd { IDepositInfo DepositInfo { get; } }
     public interface IORDepositLineMod { IDepositInfoMod DepositInfoMod { get; } }
     public interface IDepositLineAdd { IORDepositLineAdd ORDepositLineAdd { get; } }
-    public interface IDepositLineMod { IQBIDType TxnLineID { get; } IORDepositLineMod ORDepositLineMod { get; } }
+    public interface IDepositLineMod { IORDepositLineMod ORDepositLineMod { get; } }
     public interface IDepositLineAddList { IDepositLineAdd Append(); }
     public interface IDepositLineModList { IDepositLineMod Append(); }
     public interface IDepositAdd { IQBDateType TxnDate { get; } IQBBaseRef DepositToAccountRef { get; } IQBStringType Memo { get; } IDepositLineAddList DepositLineAddList { get; } }
     public interface IDepositMod { IQBIDType TxnID { get; } IQBStringType EditSequence { get; } IQBDateType TxnDate { get; } IQBBaseRef DepositToAccountRef { get; } IQBStringType Memo { get; } IDepositLineModList DepositLineModList { get; } }
     public interface IJobTypeAdd { IQBStringType Name { get; } IQBBoolType IsActive { get; } IQBBaseRef ParentRef { get; } }
-    public interface IPaymentMethodAdd { IQBStringType Name { get; } IQBBoolType IsActive { get; } IQBENPaymentMethodTypeType PaymentMethodType { get; } }
 
     // Returned records
     public interface IAccountRet
@@ -186,7 +181,7 @@ namespace Interop.QBFC15
     public interface ICompanyRet { IQBStringType CompanyName { get; } IQBStringType LegalCompanyName { get; } IAddress Address { get; } IQBStringType Phone { get; } IQBStringType Email { get; } IQBStringType CompanyType { get; } }
     public interface ICustomerRet { IQBIDType ListID { get; } IQBStringType EditSequence { get; } IQBStringType FullName { get; } IQBStringType Salutation { get; } IQBStringType FirstName { get; } IQBStringType MiddleName { get; } IQBStringType LastName { get; } IQBStringType Suffix { get; } IQBStringType CompanyName { get; } IQBStringType Phone { get; } IQBStringType AltPhone { get; } IQBStringType Email { get; } IQBStringType Fax { get; } IQBBoolType IsActive { get; } IAddress BillAddress { get; } IAddress ShipAddress { get; } IQBStringType JobTitle { get; } IQBBaseRef ParentRef { get; } }
     public interface IVendorRet { IQBIDType ListID { get; } IQBStringType EditSequence { get; } IQBStringType Name { get; } IQBBoolType IsActive { get; } IQBStringType FirstName { get; } IQBStringType MiddleName { get; } IQBStringType LastName { get; } IAddress VendorAddress { get; } }
-    public interface IDepositLineRet { IQBIDType TxnLineID { get; } IQBBaseRef EntityRef { get; } IQBBaseRef AccountRef { get; } IQBStringType Memo { get; } IQBStringType CheckNumber { get; } IQBBaseRef PaymentMethodRef { get; } IQBAmountType Amount { get; } }
+    public interface IDepositLineRet { IQBIDType TxnLineID { get; } IQBBaseRef EntityRef { get; } IQBBaseRef AccountRef { get; } IQBStringType Memo { get; } IQBBaseRef PaymentMethodRef { get; } IQBAmountType Amount { get; } }
     public interface IDepositRet
     {
         IQBIDType TxnID { get; } IQBDateTimeType TimeCreated { get; } IQBDateTimeType TimeModified { get; } IQBStringType EditSequence { get; }
@@ -195,7 +190,6 @@ namespace Interop.QBFC15
     public interface IOREntityRet { ICustomerRet CustomerRet { get; } IVendorRet VendorRet { get; } }
     public interface IJobTypeRet { IQBIDType ListID { get; } IQBStringType Name { get; } IQBStringType FullName { get; } IQBBoolType IsActive { get; } }
     public interface ITxnDeletedRet { IQBENTxnDelTypeType TxnDelType { get; } IQBIDType TxnID { get; } IQBDateTimeType TimeCreated { get; } IQBDateTimeType TimeDeleted { get; } IQBStringType RefNumber { get; } }
-    public interface IPaymentMethodRet { IQBIDType ListID { get; } IQBDateTimeType TimeCreated { get; } IQBDateTimeType TimeModified { get; } IQBStringType EditSequence { get; } IQBStringType Name { get; } IQBBoolType IsActive { get; } IQBENPaymentMethodTypeType PaymentMethodType { get; } }
 
     public interface IAccountRetList { int Count { get; } IAccountRet GetAt(int index); }
     public interface ICheckRetList { int Count { get; } ICheckRet GetAt(int index); }
@@ -209,5 +203,4 @@ namespace Interop.QBFC15
     public interface IOREntityRetList { int Count { get; } IOREntityRet GetAt(int index); }
     public interface IJobTypeRetList { int Count { get; } IJobTypeRet GetAt(int index); }
     public interface ITxnDeletedRetList { int Count { get; } ITxnDeletedRet GetAt(int index); }
-    public interface IPaymentMethodRetList { int Count { get; } IPaymentMethodRet GetAt(int index); }
 }

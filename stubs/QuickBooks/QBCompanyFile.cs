@@ -337,15 +337,13 @@ namespace Interop.QBFC15
             return (f == null || value >= QBText.ParseDate(f)) && (t == null || value <= QBText.ParseDate(t));
         }
 
-        /// <summary>A copy of a record as the query asked for it: lines, linked transactions, chosen elements.</summary>
+        /// <summary>A copy of a record as the query asked for it: with or without lines and linked transactions.</summary>
         private static XElement Shape(string type, XElement r, XElement q)
         {
             var copy = new XElement(r);
             if ((type == "Check" || type == "Bill") && !QBText.ParseBool((string)q.Element("IncludeLineItems")))
                 copy.Elements().Where(e => e.Name.LocalName.EndsWith("LineRet")).Remove();
             if (!QBText.ParseBool((string)q.Element("IncludeLinkedTxns"))) copy.Elements("LinkedTxn").Remove();
-            var keep = q.Elements("IncludeRetElement").Select(e => e.Value).ToList();
-            if (keep.Count > 0) copy.Elements().Where(e => !keep.Contains(e.Name.LocalName)).Remove();
             return copy;
         }
     }

@@ -19,9 +19,9 @@ namespace Interop.QBFC15
         IBillQuery, IORBillQuery, IBillFilter, IORRefNumberFilter, IRefNumberFilter, IDepositQuery, IORDepositQuery, IDepositFilter,
         ICompanyQuery, IEntityQuery, IJobTypeQuery, IORListQuery, IListFilter, ITxnDeletedQuery, IDeletedDateRangeFilter,
         IQBBaseRef, IAddress, IAccountMod, IExpenseLineMod, ICheckAdd, ICheckMod, ICustomerMod, IVendorMod, IDepositInfoMod,
-        IORDepositLineAdd, IORDepositLineMod, IDepositLineAdd, IDepositLineMod, IDepositAdd, IDepositMod, IJobTypeAdd, IPaymentMethodAdd,
+        IORDepositLineAdd, IORDepositLineMod, IDepositLineAdd, IDepositLineMod, IDepositAdd, IDepositMod, IJobTypeAdd,
         IAccountRet, IExpenseLineRet, ICheckRet, ILinkedTxn, IBillRet, ICompanyRet, ICustomerRet, IVendorRet, IDepositLineRet,
-        IDepositRet, IOREntityRet, IJobTypeRet, ITxnDeletedRet, IPaymentMethodRet
+        IDepositRet, IOREntityRet, IJobTypeRet, ITxnDeletedRet
     {
         internal readonly XElement X;
         private readonly QBNode _parent;
@@ -178,14 +178,13 @@ namespace Interop.QBFC15
         public IQBENSpecialAccountTypeType SpecialAccountType => V<QBSpecialAccountType>("SpecialAccountType");
         public IQBENBillableStatusType BillableStatus => V<QBBillableStatus>("BillableStatus");
         public IQBENTxnDelTypeType TxnDelType => V<QBTxnDelType>("TxnDelType");
-        public IQBENPaymentMethodTypeType PaymentMethodType => V<QBPaymentMethodType>("PaymentMethodType");
     }
 
     /// <summary>The repeated child elements of one name (all children when the name is null).</summary>
     internal class QBNodeList :
         IExpenseLineAddList, IExpenseLineModList, IDepositLineAddList, IDepositLineModList,
         IAccountRetList, ICheckRetList, IExpenseLineRetList, IBillRetList, ILinkedTxnList, ICustomerRetList, IVendorRetList,
-        IDepositRetList, IDepositLineRetList, IOREntityRetList, IJobTypeRetList, ITxnDeletedRetList, IPaymentMethodRetList
+        IDepositRetList, IDepositLineRetList, IOREntityRetList, IJobTypeRetList, ITxnDeletedRetList
     {
         private readonly QBNode _owner;
         private readonly string _name;
@@ -220,7 +219,6 @@ namespace Interop.QBFC15
         IOREntityRet IOREntityRetList.GetAt(int index) => At(index);
         IJobTypeRet IJobTypeRetList.GetAt(int index) => At(index);
         ITxnDeletedRet ITxnDeletedRetList.GetAt(int index) => At(index);
-        IPaymentMethodRet IPaymentMethodRetList.GetAt(int index) => At(index);
     }
 
     /// <summary>Repeated simple values, such as the ListID elements of a query.</summary>
@@ -231,8 +229,6 @@ namespace Interop.QBFC15
 
         internal QBValList(QBNode owner, string name) { _owner = owner; _name = name; }
 
-        public int Count => _owner.X.Elements(_name).Count();
-        public string GetAt(int index) => _owner.X.Elements(_name).ElementAt(index).Value;
         public void Add(string val) { if (val == null) return; _owner.Attach(); _owner.X.Add(new XElement(_name, val)); }
         public void Add(ENAccountType val) => Add(QBText.Enum(val));
         public void Add(ENTxnDelType val) => Add(QBText.Enum(val));
@@ -270,8 +266,6 @@ namespace Interop.QBFC15
             Owner.Attach();
             Owner.X.SetElementValue(Name, text);
         }
-
-        public virtual string GetAsString() => Text;
     }
 
     internal sealed class QBStr : QBVal, IQBStringType, IQBIDType
@@ -295,7 +289,6 @@ namespace Interop.QBFC15
     internal sealed class QBInt : QBVal, IQBIntType
     {
         public void SetValue(int val) => Set(val.ToString(QBText.Inv));
-        public int GetValue() => int.Parse(Text, QBText.Inv);
     }
 
     internal sealed class QBDate : QBVal, IQBDateType
@@ -315,7 +308,7 @@ namespace Interop.QBFC15
     {
         public void SetValue(T val) => Set(QBText.Enum(val));
         public T GetValue() => QBText.ParseEnum<T>(Text);
-        public override string GetAsString() => Text == null ? null : GetValue().ToString();
+        public string GetAsString() => Text == null ? null : GetValue().ToString();
     }
 
     internal sealed class QBAccountType : QBEnum<ENAccountType>, IQBENAccountTypeType { }
@@ -327,5 +320,4 @@ namespace Interop.QBFC15
     internal sealed class QBIterator : QBEnum<ENiterator>, IQBENiteratorType { }
     internal sealed class QBMetaData : QBEnum<ENmetaData>, IQBENmetaDataType { }
     internal sealed class QBTxnDelType : QBEnum<ENTxnDelType>, IQBENTxnDelTypeType { }
-    internal sealed class QBPaymentMethodType : QBEnum<ENPaymentMethodType>, IQBENPaymentMethodTypeType { }
 }

@@ -93,7 +93,6 @@ namespace Interop.QBFC15
         public IEntityQuery AppendEntityQueryRq() => Query("Entity");
         public IJobTypeAdd AppendJobTypeAddRq() => AddMod("JobType", "Add");
         public IJobTypeQuery AppendJobTypeQueryRq() => Query("JobType");
-        public IPaymentMethodAdd AppendPaymentMethodAddRq() => AddMod("PaymentMethod", "Add");
         public ITxnDeletedQuery AppendTxnDeletedQueryRq() => Query("TxnDeleted");
         public IVendorAdd AppendVendorAddRq() => AddMod("Vendor", "Add");
         public IVendorMod AppendVendorModRq() => AddMod("Vendor", "Mod");
@@ -132,15 +131,12 @@ namespace Interop.QBFC15
 
         public int StatusCode => int.Parse(Attr("statusCode"));
         public string StatusMessage => Attr("statusMessage");
-        public string StatusSeverity => Attr("statusSeverity");
         public string iteratorID => Attr("iteratorID");
         public int iteratorRemainingCount => int.TryParse(Attr("iteratorRemainingCount"), out var n) ? n : 0;
         public IQBENResponseTypeType Type => this;
 
         public int GetValue() =>
             Named.TryGetValue(RsName, out var t) || Enum.TryParse("rt" + RsName, out t) ? (int)t : 0;
-
-        public string GetAsString() => ((ENResponseType)GetValue()).ToString();
 
         public object Detail
         {

@@ -25,7 +25,6 @@ namespace ValravikService
                 case "users/signin": return SignIn(ParseObject(call));
                 case "users/signinwitho365token": return SignInWithO365(ParseObject(call));
                 case "users/twofactor/sendcode": return SendCode(ParseObject(call));
-                case "users/twofactor/contact": return AddContact(ParseObject(call));
                 case "users/twofactor/verify": return Verify(ParseObject(call));
                 case "refreshtoken": return Refresh(ParseObject(call));
                 default: return NotFound(call.Path);
@@ -85,18 +84,6 @@ namespace ValravikService
                 return BadRequest("Unknown contact");
             user["CodeSentTo"] = fragment;
             return Ok(new JObject { ["Status"] = "CodeSent", ["Message"] = "A code was sent to " + fragment });
-        }
-
-        private Reply AddContact(JObject request)
-        {
-            var user = TwoFactorUser(request);
-            if (user == null)
-                return Unauthorized();
-            var mobile = new string(((string)request["Mobile"] ?? "").Where(char.IsDigit).ToArray());
-            if (mobile.Length < 7)
-                return BadRequest("A mobile number is required");
-            user["Mobile"] = mobile;
-            return Ok(new JObject { ["SigninRequest"] = TwoFactorRequired(user) });
         }
 
         /// <summary>The code the real service would text is the user's Otp in data.json.</summary>
