@@ -325,8 +325,10 @@ namespace SelteTia.UserInterface
             notifyIcon1.Icon = null;
             notifyIcon1.Visible = false;
 
-            // Closing this form ends the whole application, not just this window.
-            Application.Exit();
+            // Closing this form ends the whole application, not just this window. A close that
+            // Application.Exit itself raises is already part of that.
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                Application.Exit();
         }
 
         private void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e)
