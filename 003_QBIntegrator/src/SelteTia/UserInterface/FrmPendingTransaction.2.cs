@@ -416,10 +416,10 @@ namespace SelteTia.UserInterface
                 StartTimer();
                 Cursor = Cursors.WaitCursor;
                 lblCheckTotal.Text = "Initializing application..........";
-                // The handle must exist before the worker starts, so that it marshals its work onto
-                // this thread (under Mono, Load can run before the handle is created).
-                _ = Handle;
-                bgWorker.RunWorkerAsync();
+                // The worker starts once the handle's creation has finished, so that it marshals
+                // its work onto this thread (under Mono, Load runs before the handle's thread is
+                // recorded, and the worker then ran the load, grid changes included, on its own).
+                BeginInvoke(new Action(bgWorker.RunWorkerAsync));
             }
             else
             {
