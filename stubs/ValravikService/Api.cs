@@ -530,7 +530,7 @@ namespace ValravikService
             var caseRecord = Find("cases", (string)request["CaseId"]);
             JObject NameRef(string id) => Find("names", id) is JObject n ? new JObject { ["Id"] = n["Id"], ["FullName"] = FullName(n) } : null;
             // PartyId is the case party's own id, as the case preview gives it.
-            var party = caseRecord?["Parties"]?.OfType<JObject>().FirstOrDefault(pt => SameId(pt["Id"], (string)request["PartyId"]));
+            var party = CaseParty(caseRecord, (string)request["PartyId"]);
             var staff = Find("staff", (string)request["StaffId"]);
             var total = (decimal?)request["TotalAmount"] ?? 0m;
             return new JObject

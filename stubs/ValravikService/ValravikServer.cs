@@ -197,7 +197,7 @@ namespace ValravikService
         {
             var caseRecord = Find("cases", (string)raw["CaseId"]);
             var partyId = (string)raw["PartyId"];
-            var party = caseRecord?["Parties"]?.OfType<JObject>().FirstOrDefault(p => SameId(p["Id"], partyId));
+            var party = CaseParty(caseRecord, partyId);
             var staff = Find("staff", (string)raw["StaffId"]);
             var other = Find("names", (string)raw[counterpartIdField]);
 
@@ -304,6 +304,10 @@ namespace ValravikService
             ["Phone"] = name["FirstPhone"],
             ["FirstEmail"] = name["FirstEmail"]
         };
+
+        /// <summary>The party of the case whose own id (not its NameId) is given.</summary>
+        private static JObject CaseParty(JObject caseRecord, string partyId) =>
+            caseRecord?["Parties"]?.OfType<JObject>().FirstOrDefault(pt => SameId(pt["Id"], partyId));
 
         /// <summary>A case party: Id is the party's own id, NameId the name it stands for.</summary>
         private JObject PartyMin(JObject party)
