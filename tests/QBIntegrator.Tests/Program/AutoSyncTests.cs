@@ -7,11 +7,13 @@ using System.Windows.Forms;
 using Interop.QBFC15;
 using QBIntegrator.Configuration;
 using QBIntegrator.Models.Enums;
+using QBIntegrator.Models.Integrator;
 using QBIntegrator.Models.Interfaces.Helpers;
 using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
 using QBIntegrator.Models.Interfaces.Repositories;
 using QBIntegrator.Models.Valravik.TimesAndValues;
 using QBIntegrator.Tests.Window;
+using SelteTia;
 using SelteTia.Needles;
 using SelteTia.UserInterface;
 using Xunit;
@@ -19,8 +21,9 @@ using Xunit;
 namespace QBIntegrator.Tests.Program
 {
     /// <summary>
-    /// One pass of the main window's timed sync: checks changed or deleted in QuickBooks carry
-    /// their amount, or their deletion, to the payments of the web service.
+    /// One pass of the main window's timed sync: pending requests posted to QuickBooks when their
+    /// auto-sync is on, and checks changed or deleted in QuickBooks carry their amount, or their
+    /// deletion, to the payments of the web service.
     /// </summary>
     [Collection("Program")]
     public class AutoSyncTests : WindowTestBase
@@ -32,6 +35,63 @@ namespace QBIntegrator.Tests.Program
             var paymentId = (string)server.Records("checkRequests").Single(r => ((string)r["Id"]).EndsWith(requestId))["ValuePaymentId"];
             var payment = server.Records("payments").Single(p => (string)p["Id"] == paymentId);
             return $"{(decimal)payment["Amount"]} {(string)payment["Reference"]} {payment["PaidTo"]?.Type == Newtonsoft.Json.Linq.JTokenType.Object}";
+        }
+
+        /// <summary>Runs one pass of the window's timer to its end.</summary>
+        static void TimerPass(FrmPendingTransaction window)
+        {
+            // The pass reports back on the window's thread, as under the program's message loop.
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var done = false;
+            RunWorkerCompletedEventHandler completed = (s, e) => done = !e.Cancelled;
+            var worker = Field<BackgroundWorker>(window, "bgWorkerTimer");
+            worker.RunWorkerCompleted += completed;
+            Call(window, "timer_Tick", null, EventArgs.Empty);
+            Assert.True(Pump(() => done, d => d));
+            worker.RunWorkerCompleted -= completed;
+            SynchronizationContext.SetSynchronizationContext(context);
+        }
+
+        [Fact]
+        public void TimerPassPostsPendingRequestsOnlyWhenTheirAutoSyncIsOn()
+        {
+            var checks = Checks();
+            var deposits = Get<IDepositOrchestrationHelper>().GetDeposits(new DepositFilter()).Results;
+            try
+            {
+                using (var window = Get<FrmPendingTransaction>())
+                {
+                    ShowLoaded(window);
+                    TimerPass(window);
+                    Assert.Equal(4, Checks().Count);
+                    Assert.Empty(Fixture.Server.Records("valuePaymentExtLinks"));
+
+                    Common.Settings.AutuSyncChecks = true;
+                    Common.Settings.AutoSyncDeposit = true;
+                    TimerPass(window);
+                }
+            }
+            finally
+            {
+                Common.Settings.AutuSyncChecks = false;
+                Common.Settings.AutoSyncDeposit = false;
+                AppSettings.SaveSettings();
+            }
+
+            // Requests 02 and 04 name the debit account "Filing Fees", which QuickBooks holds only as
+            // "Case Costs:Filing Fees", so they stay; the others leave the queue.
+            var left = Checks().Select(c => c.Id).ToList();
+            Assert.Equal(new[] { 350.0, 75.0 }, checks.Where(c => left.Contains(c.Id)).Select(c => c.Amount));
+            Assert.Empty(Get<IDepositOrchestrationHelper>().GetDeposits(new DepositFilter()).Results);
+            // Each posted request is linked to the QuickBooks check or deposit that paid it.
+            var qbChecks = Get<ICheckRepository>().FindChecks("", DateTime.Now.AddMinutes(-5)).Select(c => c.TransactionId);
+            var qbDeposits = Get<IDepositRepository>().GetDepositsByFilters(null, null, null, null).Results.Select(d => d.TransactionId);
+            foreach (var request in checks.Where(c => !left.Contains(c.Id)).Cast<CheckDepositViewModel>().Concat(deposits))
+            {
+                var link = Fixture.Server.Records("valuePaymentExtLinks").Single(l => (string)l["ValuePaymentId"] == request.ValuePaymentId.ToString());
+                Assert.Contains((string)link["ExtLinkId"], request is DepositViewModel ? qbDeposits : qbChecks);
+            }
         }
 
         [Fact]
@@ -63,14 +123,7 @@ namespace QBIntegrator.Tests.Program
             using (var window = Get<FrmPendingTransaction>())
             {
                 ShowLoaded(window);
-                // The pass reports back on the window's thread, as under the program's message loop.
-                var context = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                var done = false;
-                Field<BackgroundWorker>(window, "bgWorkerTimer").RunWorkerCompleted += (s, e) => done = !e.Cancelled;
-                Call(window, "timer_Tick", null, EventArgs.Empty);
-                Assert.True(Pump(() => done, d => d));
-                SynchronizationContext.SetSynchronizationContext(context);
+                TimerPass(window);
             }
 
             Assert.Equal("150.25 " + check.RefNumber + " True", Payment(Fixture.Server, "01"));

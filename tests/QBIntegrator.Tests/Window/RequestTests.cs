@@ -12,7 +12,7 @@ using Xunit;
 namespace QBIntegrator.Tests.Window
 {
     /// <summary>
-    /// Deposit requests, and the check-request edits made in the window.
+    /// Check-request account edits and deletion made in the window, and the case link.
     /// </summary>
     [Collection("Program")]
     public class RequestTests : WindowTestBase
