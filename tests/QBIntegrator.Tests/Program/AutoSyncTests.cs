@@ -57,7 +57,7 @@ namespace QBIntegrator.Tests.Program
         public void TimerPassPostsPendingRequestsOnlyWhenTheirAutoSyncIsOn()
         {
             var checks = Checks();
-            var deposits = Get<IDepositOrchestrationHelper>().GetDeposits(new DepositFilter()).Results;
+            var deposits = Deposits();
             try
             {
                 using (var window = Get<FrmPendingTransaction>())
@@ -83,13 +83,14 @@ namespace QBIntegrator.Tests.Program
             // "Case Costs:Filing Fees", so they stay; the others leave the queue.
             var left = Checks().Select(c => c.Id).ToList();
             Assert.Equal(new[] { 350.0, 75.0 }, checks.Where(c => left.Contains(c.Id)).Select(c => c.Amount));
-            Assert.Empty(Get<IDepositOrchestrationHelper>().GetDeposits(new DepositFilter()).Results);
+            Assert.Empty(Deposits());
             // Each posted request is linked to the QuickBooks check or deposit that paid it.
             var qbChecks = Get<ICheckRepository>().FindChecks("", DateTime.Now.AddMinutes(-5)).Select(c => c.TransactionId);
             var qbDeposits = Get<IDepositRepository>().GetDepositsByFilters(null, null, null, null).Results.Select(d => d.TransactionId);
+            var links = Fixture.Server.Records("valuePaymentExtLinks");
             foreach (var request in checks.Where(c => !left.Contains(c.Id)).Cast<CheckDepositViewModel>().Concat(deposits))
             {
-                var link = Fixture.Server.Records("valuePaymentExtLinks").Single(l => (string)l["ValuePaymentId"] == request.ValuePaymentId.ToString());
+                var link = links.Single(l => (string)l["ValuePaymentId"] == request.ValuePaymentId.ToString());
                 Assert.Contains((string)link["ExtLinkId"], request is DepositViewModel ? qbDeposits : qbChecks);
             }
         }

@@ -46,7 +46,7 @@ namespace QBIntegrator.Tests.Window
             Assert.Equal("03", Ids(Checks(new CheckFilter { Party = "Carter" })));
             Assert.Equal("04", Ids(Checks(new CheckFilter { Amount = "75" })));
             // The continuation token carries the filter and sort on: page "1" of the Clerk requests holds the $75 one.
-            Assert.Equal("04", Ids(Get<ICheckOrchestrationHelper>().GetChecks(new CheckFilter { Payee = "Clerk", SortBy = "Amount", SortOrder = SortOrder.Desc }, "1").Results));
+            Assert.Equal("04", Ids(Checks(new CheckFilter { Payee = "Clerk", SortBy = "Amount", SortOrder = SortOrder.Desc }, "1")));
             Assert.Equal("03", Ids(Checks(new CheckFilter { Memo = "MRI" })));
         }
 

@@ -20,9 +20,6 @@ namespace QBIntegrator.Tests.Window
             LinkRequestNames();
         }
 
-        List<DepositViewModel> Deposits(DepositFilter filter = null) =>
-            Get<IDepositOrchestrationHelper>().GetDeposits(filter ?? new DepositFilter()).Results;
-
         [Fact]
         public void DepositsLoadFilteredAndSelectedOnesPostAndLinkBack()
         {

@@ -42,8 +42,11 @@ namespace QBIntegrator.Tests.Window
 
         protected T Get<T>() => Fixture.Kernel.Get<T>();
 
-        protected List<CheckViewModel> Checks(CheckFilter filter = null) =>
-            Get<ICheckOrchestrationHelper>().GetChecks(filter ?? new CheckFilter()).Results;
+        protected List<CheckViewModel> Checks(CheckFilter filter = null, string continuationToken = null) =>
+            Get<ICheckOrchestrationHelper>().GetChecks(filter ?? new CheckFilter(), continuationToken).Results;
+
+        protected List<DepositViewModel> Deposits(DepositFilter filter = null) =>
+            Get<IDepositOrchestrationHelper>().GetDeposits(filter ?? new DepositFilter()).Results;
 
         /// <summary>Links a name of the web service to an existing QuickBooks vendor or customer.</summary>
         protected void Link(string nameId, string listId, QBLinkType type) =>
