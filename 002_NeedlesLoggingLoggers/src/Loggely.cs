@@ -65,7 +65,7 @@ namespace Needles.Logging.Loggers
             }
             // Rebuilt from scratch on each refresh, so details removed from configuration stop
             // appearing on later entries.
-            _fixedInfo = new Dictionary<string, string>
+            var fixedInfo = new Dictionary<string, string>
             {
                 {"Application" , configuration.ApplicationName},
                 {"Machine" , Environment.MachineName},
@@ -79,8 +79,9 @@ namespace Needles.Logging.Loggers
                 // Add throws on a duplicate key, so a configured detail named Application,
                 // Machine, OSVersion, NetVersion or Environment makes every call fail before
                 // anything is sent.
-                _fixedInfo.Add(fixedDetails.Key, fixedDetails.Value);
+                fixedInfo.Add(fixedDetails.Key, fixedDetails.Value);
             }
+            _fixedInfo = fixedInfo;
         }
 
         public async Task Error(IDictionary<string, object> data)
