@@ -48,6 +48,8 @@ namespace QBIntegrator.ClientHelpers.QuickBooks.Connection
         {
             var appId = "";
             var appName = "";
+            var connectionOpened = false;
+            var sessionBegun = false;
             try
             {
                 if (Connected)
@@ -59,7 +61,9 @@ namespace QBIntegrator.ClientHelpers.QuickBooks.Connection
                 appName = _appConfiguration.GetApplicationName();
 
                 _sessionManager.OpenConnection();
+                connectionOpened = true;
                 _sessionManager.BeginSession();
+                sessionBegun = true;
 
                 // The version is read only after BeginSession, since it needs an open session.
                 _appConfiguration.SetQuickBooksVersion(_sessionManager.GetVersion());
@@ -73,8 +77,17 @@ namespace QBIntegrator.ClientHelpers.QuickBooks.Connection
             catch (COMException ex)
             {
                 _globalLogger.Error($"Failed to open QuickBooks session with exception code: {ex.ErrorCode}", ex);
-                // Closing here ends any half-opened connection; the flag is still false, so
-                // EndSession and CloseConnection are skipped.
+                // The flag is still false, so CloseSession skips EndSession and CloseConnection;
+                // whatever was half-opened is released here first.
+                try
+                {
+                    if (sessionBegun) _sessionManager.EndSession();
+                    if (connectionOpened) _sessionManager.CloseConnection();
+                }
+                catch (COMException closeEx)
+                {
+                    _globalLogger.Error($"Failed to release QuickBooks session with exception code: {closeEx.ErrorCode}", closeEx);
+                }
                 CloseSession();
                 throw new ApplicationException(QBErrorCodes.GetError(ex), ex);
             }
