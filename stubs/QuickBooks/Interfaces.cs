@@ -36,7 +36,7 @@ namespace Interop.QBFC15
     public interface IQBIntType { void SetValue(int val); }
     public interface IQBDateType { void SetValue(DateTime val); DateTime GetValue(); }
     public interface IQBDateTimeType { void SetValue(DateTime val, bool asDateOnly = false); DateTime GetValue(); }
-    public interface IQBENType<T> { void SetValue(T val); T GetValue(); string GetAsString(); }
+    public interface IQBENType<T> { void SetValue(T val); T GetValue(); string GetAsString(); void SetAsString(string val); }
     public interface IQBENAccountTypeType : IQBENType<ENAccountType> { }
     public interface IQBENSpecialAccountTypeType : IQBENType<ENSpecialAccountType> { }
     public interface IQBENMatchCriterionType : IQBENType<ENMatchCriterion> { }

@@ -309,6 +309,7 @@ namespace Interop.QBFC15
         public void SetValue(T val) => Set(QBText.Enum(val));
         public T GetValue() => QBText.ParseEnum<T>(Text);
         public string GetAsString() => Text == null ? null : GetValue().ToString();
+        public void SetAsString(string val) => SetValue(QBText.ParseEnum<T>(val));
     }
 
     internal sealed class QBAccountType : QBEnum<ENAccountType>, IQBENAccountTypeType { }

@@ -348,7 +348,13 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 			if (!string.IsNullOrWhiteSpace(qBAccount.Desc))
 				accountMod.Desc.SetValue(qBAccount.Desc);
 			if (!string.IsNullOrWhiteSpace(qBAccount.AccountType))
-				accountMod.AccountType.SetValue((ENAccountType)Enum.Parse(typeof(ENAccountType), qBAccount.AccountType, true));
+			{
+				ENAccountType modAccountType;
+				if (Enum.TryParse(qBAccount.AccountType, true, out modAccountType))
+					accountMod.AccountType.SetValue(modAccountType);
+				else
+					accountMod.AccountType.SetAsString(qBAccount.AccountType);
+			}
 
 			// Checked after the other fields are set, but the exception still stops the request
 			// before it is sent.
