@@ -114,13 +114,30 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 				IExpenseLineAdd ExpenseLineAdd = CheckAddRq.ExpenseLineAddList.Append();
 
 				ExpenseLineAdd.Memo.SetValue(qBExpenseLine.Memo);
-				// Both ListID and FullName are set on add lines, and AccountRef and CustomerRef
-				// must be non-null or this throws NullReferenceException.
-				ExpenseLineAdd.AccountRef.ListID.SetValue(qBExpenseLine.AccountRef.ListID);
-				ExpenseLineAdd.AccountRef.FullName.SetValue(qBExpenseLine.AccountRef.FullName);
+				// References on add lines are written by whichever identifier the model holds;
+				// CustomerRef is optional.
+				qBExpenseLine.AccountRef.SetIQBBaseRef(
+					listId: (listId) =>
+					{
+						ExpenseLineAdd.AccountRef.ListID.SetValue(listId);
+					},
+					fullName: (fullName) =>
+					{
+						ExpenseLineAdd.AccountRef.FullName.SetValue(fullName);
+					});
 				ExpenseLineAdd.Amount.SetValue(qBExpenseLine.Value);
-				ExpenseLineAdd.CustomerRef.ListID.SetValue(qBExpenseLine.CustomerRef.ListID);
-				ExpenseLineAdd.CustomerRef.FullName.SetValue(qBExpenseLine.CustomerRef.FullName);
+				if (qBExpenseLine.CustomerRef != null)
+				{
+					qBExpenseLine.CustomerRef.SetIQBBaseRef(
+						listId: (listId) =>
+						{
+							ExpenseLineAdd.CustomerRef.ListID.SetValue(listId);
+						},
+						fullName: (fullName) =>
+						{
+							ExpenseLineAdd.CustomerRef.FullName.SetValue(fullName);
+						});
+				}
 			}
 			return requestMsgSet;
 		}
@@ -166,8 +183,8 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 			CheckModifyRq.Memo.SetValue(checkRequest.Memo);
 			CheckModifyRq.IsToBePrinted.SetValue(checkRequest.PrintCheck);
 
-			// Lines are sent in model order; a line without TransactionLineId is sent with no
-			// TxnLineID.
+			// Lines are sent in model order; a line without TransactionLineId is sent with the
+			// new-line TxnLineID "-1".
 			foreach (var qBExpenseLine in checkRequest.ExpenseLines)
 			{
 				IExpenseLineMod expenseLineMod = CheckModifyRq.ExpenseLineModList.Append();
@@ -196,6 +213,8 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 
 				if (!string.IsNullOrWhiteSpace(qBExpenseLine.TransactionLineId))
 					expenseLineMod.TxnLineID.SetValue(qBExpenseLine.TransactionLineId);
+				else
+					expenseLineMod.TxnLineID.SetValue("-1");
 			}
 
 			return requestMsgSet;
