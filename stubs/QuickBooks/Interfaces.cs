@@ -25,7 +25,7 @@ namespace Interop.QBFC15
         rtVendorAddRs = 10, rtVendorModRs = 11, rtVendorQueryRs = 12,
         rtDepositAddRs = 13, rtDepositModRs = 14, rtDepositQueryRs = 15,
         rtCompanyQueryRs = 16, rtTxnDeletedQueryRs = 17,
-        rtBillRetList = 19, rtJobTypeRet = 20, rtJobTypeRetList = 21, rtOREntityRetList = 22
+        rtBillRetList = 19, rtJobTypeRet = 20, rtJobTypeRetList = 21, rtEntityQueryRs = 22
     }
 
     // Value wrappers

@@ -119,7 +119,7 @@ namespace Interop.QBFC15
             ["BillQueryRs"] = ENResponseType.rtBillRetList,
             ["JobTypeAddRs"] = ENResponseType.rtJobTypeRet,
             ["JobTypeQueryRs"] = ENResponseType.rtJobTypeRetList,
-            ["EntityQueryRs"] = ENResponseType.rtOREntityRetList,
+            ["EntityQueryRs"] = ENResponseType.rtEntityQueryRs,
         };
 
         private readonly XElement _rs;

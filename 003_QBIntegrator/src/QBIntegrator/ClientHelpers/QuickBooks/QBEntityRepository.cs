@@ -67,7 +67,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
                 // without detail are ignored.
                 if (thisResponse.StatusCode >= 0 && thisResponse.Detail != null)
                 {
-                    if (thisResponse.Type.GetValue() == (int)ENResponseType.rtOREntityRetList)
+                    if (thisResponse.Type.GetValue() == (int)ENResponseType.rtEntityQueryRs)
                     {
                         IOREntityRetList oOREntityRetList = (IOREntityRetList)thisResponse.Detail;
                         // Each matching response replaces the list rather than adding to it, so
