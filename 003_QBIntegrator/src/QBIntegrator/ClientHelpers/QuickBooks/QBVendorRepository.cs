@@ -156,8 +156,8 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
             vendor.ListID.SetValue(provider.ListID);
             vendor.Name.SetValue(provider.FullName);
             vendor.EditSequence.SetValue(provider.EditSequence);
-            // Updates always mark the vendor active, regardless of the model's IsActive value.
-            vendor.IsActive.SetValue(true);
+            // Updates write the model's IsActive value.
+            vendor.IsActive.SetValue(provider.IsActive);
             vendor.CompanyName.SetValue(provider.CompanyName);
             vendor.Salutation.SetValue(provider.Salutation);
             vendor.FirstName.SetValue(provider.FirstName);
