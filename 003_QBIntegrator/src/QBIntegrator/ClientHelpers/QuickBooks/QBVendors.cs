@@ -90,10 +90,9 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
                     string statusSeverity = attributes.GetNamedItem("statusSeverity").Value;
                     string statusMessage = attributes.GetNamedItem("statusMessage").Value;
 
-                    // When iteratorRemainingCount is absent this becomes an empty string, and
-                    // Convert.ToInt32 on an empty string throws a FormatException here and in the
-                    // loop condition.
-                    strIterRemainCount = attributes.GetNamedItem("iteratorRemainingCount") == null ? "" : attributes.GetNamedItem("iteratorRemainingCount").Value;
+                    // When iteratorRemainingCount is absent this becomes "0", so the loop ends
+                    // after this page.
+                    strIterRemainCount = attributes.GetNamedItem("iteratorRemainingCount") == null ? "0" : attributes.GetNamedItem("iteratorRemainingCount").Value;
                     iteratorID = attributes.GetNamedItem("iteratorID") == null ? "" : attributes.GetNamedItem("iteratorID").Value;
 
                     // With 0 remaining the iterator keeps its value, which is harmless because the
