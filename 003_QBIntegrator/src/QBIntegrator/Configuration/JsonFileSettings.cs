@@ -26,7 +26,7 @@ namespace QBIntegrator.Configuration
                 string settingsFileName = GetSettingsFileName();
 
                 // Defaults stand whenever the file is missing, deserializes to null or holds JSON
-                // that fails to bind to the settings shape.
+                // that is malformed or fails to bind to the settings shape.
                 MdlSettings settings = ApplicationDefaults.GetDefaultMdlSettings();
 
                 if (File.Exists(settingsFileName))
@@ -41,7 +41,7 @@ namespace QBIntegrator.Configuration
                             // otherwise replace the defaults.
                             if (newSettings != null) { settings = newSettings; }
                         }
-                        catch (JsonSerializationException)
+                        catch (JsonException)
                         {
                         }
                     }
