@@ -33,6 +33,13 @@ namespace QBIntegrator.Controls
             }
         }
 
+        protected override void OnCloseUp(EventArgs eventargs)
+        {
+            // Picking the date already held raises no value change, so closing the calendar shows it too.
+            CustomDateTimePicker_ValueChanged(this, EventArgs.Empty);
+            base.OnCloseUp(eventargs);
+        }
+
         /// <summary>
         /// Value keeps its previous date; callers must check IsEmpty before reading it.
         /// </summary>
