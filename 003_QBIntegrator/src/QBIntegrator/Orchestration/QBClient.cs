@@ -307,7 +307,7 @@ namespace QBIntegrator.Orchestration
                         {
                             Customer =
                                 new QBIdentifier { ListID = customerToReturn.QbCustomer.ListID, FullName = customerToReturn.QbCustomer.FullName },
-                            CustomerJob =
+                            CustomerJob = customerToReturn.CustomerJob == null ? null :
                                 new QBIdentifier { ListID = customerToReturn.CustomerJob.ListID, FullName = customerToReturn.CustomerJob.FullName }
                         };
                         returnData.Add(caseParty.Party.Id, customerJob);
@@ -663,7 +663,7 @@ namespace QBIntegrator.Orchestration
                         var customerJob = new QBCustomerJob
                         {
                             Customer = new QBIdentifier { ListID = customerToReturn.QbCustomer.ListID, FullName = customerToReturn.QbCustomer.FullName },
-                            CustomerJob = new QBIdentifier { ListID = customerToReturn.CustomerJob.ListID, FullName = customerToReturn.CustomerJob.FullName }
+                            CustomerJob = customerToReturn.CustomerJob == null ? null : new QBIdentifier { ListID = customerToReturn.CustomerJob.ListID, FullName = customerToReturn.CustomerJob.FullName }
                         };
                         returnData.Add(customerName.Party.Id, customerJob);
                         if (customerToReturn.CustomerExtLink != null)
@@ -926,7 +926,7 @@ namespace QBIntegrator.Orchestration
 
         /// <summary>
         /// The user chooses between linking the matched customer, adding a new one, or doing
-        /// nothing. "Do nothing" returns an empty result without a job.
+        /// nothing. "Do nothing" returns null.
         /// </summary>
         private QBCustomerJobLink PromptUserToLinkExistingOrCreateNewCustomer(QBCustomer qbCustomer, MdlTransactionNames party, string caseNumber)
         {
@@ -935,7 +935,7 @@ namespace QBIntegrator.Orchestration
             ButtonAction buttonAction = frmCustomerVendorPopup.ShowMessage($"Customer: {qbCustomer.FullName}");
             if (ButtonAction.DoNothing == buttonAction)
             {
-                return qbCustomerJobLink;
+                return null;
             }
 
             //Link existing customer to party
