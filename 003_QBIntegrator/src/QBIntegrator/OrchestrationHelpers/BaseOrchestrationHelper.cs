@@ -352,10 +352,10 @@ namespace QBIntegrator.OrchestrationHelpers
             foreach (var customer in customers)
             {
                 QBCustomer qbCustomer = null;
-                // Rows are keyed by the party's ValravikIdentity id, while the link lookups below use
-                // NameId. Rows for the same party share one result, so each one gets the job of
-                // the first row's case number.
-                var key = customer.Party.ValravikIdentity.Id.ToString();
+                // Rows are keyed by the party's ValravikIdentity id and case number, while the link
+                // lookups below use NameId. Rows for the same party and case share one result, so
+                // each case gets its own job.
+                var key = customer.Party.ValravikIdentity.Id.ToString() + ":" + customer.CaseNumber;
 
                 if (customerDict.ContainsKey(key))
                 {
@@ -839,15 +839,16 @@ namespace QBIntegrator.OrchestrationHelpers
             _globalLogger.Info("Getting unique name to add to QB");
             var name = RemoveTrailingSpecialCharacters(displayName);
 
-            var fullName = name;
-            var fullNameWithCode = string.Format("{0} ({1})", fullName, referenceID);
-            var fullNameWithCode2 = string.Format("{0} ({1}) ({2})", fullName, referenceID, referenceID);
+            var suffix = string.Format(" ({0})", referenceID);
+            var fullName = Common.Truncate(name, 41);
+            var fullNameWithCode = Common.Truncate(name, 41 - suffix.Length) + suffix;
+            var fullNameWithCode2 = Common.Truncate(name, 41 - 2 * suffix.Length) + suffix + suffix;
 
-            // Only records whose full name matches the base name are fetched. The suffixed
-            // candidates are compared against this same list.
-            var vendors = _vendorRepository.GetVendorByFullName(name);
+            // The lookups match by "contains", so the base name of the shortest candidate fetches
+            // the records of all three, and each candidate is compared against this same list.
+            var vendors = _vendorRepository.GetVendorByFullName(Common.Truncate(name, 41 - 2 * suffix.Length));
             _globalLogger.Info($"found Vendors - {vendors.Count}");
-            var customers = _customerRepository.GetCustomerByName(name);
+            var customers = _customerRepository.GetCustomerByName(Common.Truncate(name, 41 - 2 * suffix.Length));
             _globalLogger.Info($"found Vendors - {customers.Count}");
 
 
