@@ -168,15 +168,16 @@ namespace QBIntegrator.OrchestrationHelpers
                 lastCheckDate = DateTime.Now.AddDays(-7);
             }
 
+            var now = DateTime.Now;
+
             // First sync deleted checks before fetching the checks.
-            SyncDeletedChecks(lastCheckDate, DateTime.Now);
+            SyncDeletedChecks(lastCheckDate, now);
             
             SyncChecks(lastCheckDate);
             
-            // The new sync time is read only after both passes finish, and it is stored only if
+            // The new sync time is read before both passes start, and it is stored only if
             // neither pass throws. If either pass throws, the old date stays and the same window
             // is read again on the next run.
-            var now = DateTime.Now;
             _appSettings.SetLastCheckSync(now);
 
             // Settings may be null here; the stored settings file is still updated above.
