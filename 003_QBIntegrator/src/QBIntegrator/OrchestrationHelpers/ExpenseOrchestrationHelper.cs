@@ -284,7 +284,7 @@ namespace QBIntegrator.OrchestrationHelpers
                                 },
                                 FullName = expenseLine.Provider.FullName
                             },
-                            Party = new PartyNameViewModel()
+                            Party = expenseLine.Party == null ? null : new PartyNameViewModel()
                             {
                                 ValravikIdentity = new ValravikIdentity()
                                 {
