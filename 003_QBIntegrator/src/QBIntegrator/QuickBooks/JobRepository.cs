@@ -41,15 +41,15 @@ namespace QBIntegrator.QuickBooks
             // response.
             request.Attributes.OnError = ENRqOnError.roeContinue;
             IJobTypeQuery query = request.AppendJobTypeQueryRq();
-            // A contains match: "Install" also matches "Reinstall", and the first record returned
-            // wins.
+            // A contains match: "Install" also matches "Reinstall", so only a record whose name
+            // equals the requested one is taken.
             query.ORListQuery.ListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
             query.ORListQuery.ListFilter.ORNameFilter.NameFilter.Name.SetValue(name);
             IMsgSetResponse response = session.DoRequests(request);
 
             // Throws InvalidOperationException when nothing matches or the query fails, since
             // failures yield an empty list.
-            return ProcessJobResponse(response).First();
+            return ProcessJobResponse(response).First(j => string.Equals(j.Name, name, StringComparison.OrdinalIgnoreCase));
         }
 
         private IMsgSetRequest BuildJobTypeAddRq(QBJob job)
