@@ -37,15 +37,16 @@ namespace SelteTia.Buisness
                 lastCheckDate = DateTime.Now.AddDays(-7);
             }
 
+            var syncStart = DateTime.Now;
             // Get Deleted Checks
-            SyncDeletedChecks(lastCheckDate, DateTime.Now);
+            SyncDeletedChecks(lastCheckDate, syncStart);
             // Get checks from QB
             SyncChecks(lastCheckDate);
 
-            // The new sync time is taken after both passes have run, so a change made during the
+            // The new sync time is taken before both passes have run, so a change made during the
             // run falls inside the next window. Failures inside the passes are only logged and do
             // not stop this step.
-            lastCheckDate = DateTime.Now;
+            lastCheckDate = syncStart;
             _appSettings.SetLastCheckSync(lastCheckDate);
             // The in-memory settings copy is kept in step with the stored value when one is
             // loaded.
