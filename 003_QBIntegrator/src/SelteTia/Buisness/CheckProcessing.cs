@@ -24,7 +24,7 @@ namespace SelteTia.Buisness
 
         public void CreateChecks(List<MdlCheckView> orderedCheckRecords, bool combineChecks)
             {
-                Dictionary<PayeeDetails, List<MdlCheckView>> checkLines = new Dictionary<PayeeDetails, List<MdlCheckView>>();
+                List<KeyValuePair<PayeeDetails, List<MdlCheckView>>> checkLines = new List<KeyValuePair<PayeeDetails, List<MdlCheckView>>>();
 
             foreach (var check in orderedCheckRecords)
                 {
@@ -40,15 +40,17 @@ namespace SelteTia.Buisness
 
                 // The merge depends on PayeeDetails equality, so the payee name and the linked
                 // QuickBooks id must both match.
-                if(combineChecks && checkLines.ContainsKey(mdlPayeeKey))
+                List<MdlCheckView> existingLines = combineChecks
+                    ? checkLines.FirstOrDefault(l => EqualityComparer<PayeeDetails>.Default.Equals(l.Key, mdlPayeeKey)).Value
+                    : null;
+                if(existingLines != null)
                     {
-                    checkLines[mdlPayeeKey].Add(check);
+                    existingLines.Add(check);
                     }
                 else
                     {
-                    // Without combining, a second key that compares equal to an existing one makes
-                    // Add throw ArgumentException.
-                    checkLines.Add(mdlPayeeKey, new List<MdlCheckView>() { check });
+                    // Without combining, every check gets its own entry, even when keys compare equal.
+                    checkLines.Add(new KeyValuePair<PayeeDetails, List<MdlCheckView>>(mdlPayeeKey, new List<MdlCheckView>() { check }));
                     }
 
                 
