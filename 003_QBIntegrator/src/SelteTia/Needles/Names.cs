@@ -34,14 +34,13 @@ namespace SelteTia.Needles
                 //Pagination start from 0
                 do
                 {
-                    // searchType and search go into the path unencoded. A search containing '/' or
-                    // '?' changes the route.
-                    string url = "/Quickbooks/search/" + searchType + "/" + search + "?pageIndex=" + pageIndex + "&pageSize=" + pageSize;
+                    // searchType goes into the path unencoded; search is escaped as a path segment.
+                    string url = "/Quickbooks/search/" + searchType + "/" + Uri.EscapeDataString(search) + "?pageIndex=" + pageIndex + "&pageSize=" + pageSize;
                     if (!string.IsNullOrEmpty(companyId))
                     {
                         // companyid is added only when it is given; without it the search is not
                         // scoped to a company.
-                        url = "/Quickbooks/search/" + searchType + "/" + search + "?companyid=" + HttpUtility.UrlEncode(companyId) + "&pageIndex=" + pageIndex + "&pageSize=" + pageSize; // NOSONAR - .NET Framework 4.7: System.Web.HttpUtility natively available
+                        url = "/Quickbooks/search/" + searchType + "/" + Uri.EscapeDataString(search) + "?companyid=" + HttpUtility.UrlEncode(companyId) + "&pageIndex=" + pageIndex + "&pageSize=" + pageSize; // NOSONAR - .NET Framework 4.7: System.Web.HttpUtility natively available
                     }
                     NeedleAPIResponse needleResponse = NeedleRestAPI.Get(url, Common.NeedleApiUser.AccessToken);
 
