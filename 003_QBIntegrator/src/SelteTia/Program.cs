@@ -14,6 +14,7 @@ namespace SelteTia
 	{
 		private static IKernel _kernel;
 		private static IGlobalLogger _logger;
+		private static Mutex _mutex;
 
 		/// <summary>
 		/// The main entry point for the application.
@@ -34,7 +35,7 @@ namespace SelteTia
 
 			// A Global\ name makes the mutex machine-wide, so a second copy is refused even from
 			// another user session.
-			using (var mutex = new Mutex(false, @"Global\" + appGuid))
+			using (var mutex = _mutex = new Mutex(false, @"Global\" + appGuid))
 			{
 				// Zero timeout: test without waiting and quit at once if another copy holds it.
 				if (!mutex.WaitOne(0, false))
@@ -84,8 +85,9 @@ namespace SelteTia
 		private static void RestartApplicatio()
 		{
 			MessageBox.Show("Session expired or unauthorized. The application will restart.");
-			// Exit follows Restart so this copy ends now and a new copy can take the
-			// single-instance mutex.
+			// The mutex handle is closed before Restart so a new copy can take the
+			// single-instance mutex, and Exit follows Restart so this copy ends now.
+			_mutex?.Dispose();
 			Application.Restart();
 			Environment.Exit(0);
 		}
