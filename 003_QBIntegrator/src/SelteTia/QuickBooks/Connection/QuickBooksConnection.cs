@@ -52,6 +52,8 @@ namespace SelteTia.QuickBooks.Connection
 
         private void OpenSession()
         {
+            var connectionOpened = false;
+            var sessionBegun = false;
             try
             {
                 if (Connected)
@@ -65,7 +67,9 @@ namespace SelteTia.QuickBooks.Connection
                 // Order matters: the connection must exist before BeginSession, and the version
                 // can be read only once the session is up.
                 _sessionManager.OpenConnection();
+                connectionOpened = true;
                 _sessionManager.BeginSession();
+                sessionBegun = true;
                 _appConfiguration.SetQuickBooksVersion(_sessionManager.GetVersion());
 
                 _globalLogger.Info($"QuickBooks session opened for AppId:{appId} ApplicationName: {appName}");
@@ -77,6 +81,21 @@ namespace SelteTia.QuickBooks.Connection
                 _globalLogger.Error($"Failed to open QuickBooks session with exception code: {ex.ErrorCode}");
                 // Tears down whatever got opened before the failure. The COM error is then
                 // rethrown as an ApplicationException with a mapped message.
+                if (sessionBegun)
+                {
+                    connected = true;
+                }
+                else if (connectionOpened)
+                {
+                    try
+                    {
+                        _sessionManager.CloseConnection();
+                    }
+                    catch (COMException closeEx)
+                    {
+                        _globalLogger.Error($"Failed to close QuickBooks session with exception code: {closeEx.ErrorCode}");
+                    }
+                }
                 CloseSession();
                 throw new ApplicationException(QBErrorCodes.GetError(ex), ex);
             }
