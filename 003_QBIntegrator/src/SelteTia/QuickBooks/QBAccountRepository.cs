@@ -168,8 +168,7 @@ namespace SelteTia.QuickBooks
         }
 
         /// <summary>
-        /// Returns null when the add fails, since an error reply with no detail yields an empty
-        /// list.
+        /// Throws when the add is rejected; returns null only if the reply carries no account.
         /// </summary>
         public QBAccount AddAccount(QBAccount qBAccount)
         {
@@ -232,8 +231,8 @@ namespace SelteTia.QuickBooks
         }
 
         /// <summary>
-        /// Turns every response in the set into accounts. Error replies are skipped quietly because
-        /// they carry no Detail, so a failed call looks the same as an empty result.
+        /// Turns every response in the set into accounts. Error replies throw with their status
+        /// code and message; other replies without Detail are skipped as an empty result.
         /// </summary>
         private List<QBAccount> ProcessAccountResponse(IMsgSetResponse responseMsgSet)
         {
@@ -249,6 +248,12 @@ namespace SelteTia.QuickBooks
             for (int resCount = 0; resCount < qbResponseList.Count; resCount++)
             {
                 IResponse qbResponse = qbResponseList.GetAt(resCount);
+                if (qbResponse.StatusSeverity == "Error")
+                {
+                    string statusError = $"QBAccountRepository : Request failed with status {qbResponse.StatusCode} : {qbResponse.StatusMessage}";
+                    Log.Error(statusError);
+                    throw new Exception(statusError);
+                }
                 // StatusCode >= 0 also lets warning codes through when Detail is present.
                 if (qbResponse.StatusCode >= 0 && qbResponse.Detail != null)
                 {
