@@ -113,17 +113,26 @@ namespace SelteTia.QuickBooks
             // New cheques are always queued to print, whatever PrintCheck holds on the model.
             CheckAddRq.IsToBePrinted.SetValue(true);
 
-            // Each line sets both ListID and FullName with no null check, so every line needs an
-            // AccountRef and a CustomerRef object.
+            // Each line needs an AccountRef object; the CustomerRef is optional.
             foreach (var expenseLine in checkRequest.ExpenseLines)
             {
                 IExpenseLineAdd expenseLineAdd = CheckAddRq.ExpenseLineAddList.Append();
                 expenseLineAdd.Memo.SetValue(expenseLine.Memo);
-                expenseLineAdd.AccountRef.ListID.SetValue(expenseLine.AccountRef.ListID);
-                expenseLineAdd.AccountRef.FullName.SetValue(expenseLine.AccountRef.FullName);
+                expenseLine.AccountRef.SetIQBBaseRef((listId) =>
+                {
+                    expenseLineAdd.AccountRef.ListID.SetValue(listId);
+                }, (fullName) =>
+                {
+                    expenseLineAdd.AccountRef.FullName.SetValue(fullName);
+                });
                 expenseLineAdd.Amount.SetValue(expenseLine.Value);
-                expenseLineAdd.CustomerRef.ListID.SetValue(expenseLine.CustomerRef.ListID);
-                expenseLineAdd.CustomerRef.FullName.SetValue(expenseLine.CustomerRef.FullName);
+                expenseLine.CustomerRef?.SetIQBBaseRef((listId) =>
+                {
+                    expenseLineAdd.CustomerRef.ListID.SetValue(listId);
+                }, (fullName) =>
+                {
+                    expenseLineAdd.CustomerRef.FullName.SetValue(fullName);
+                });
             }
 
             return qbRequest;
