@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
 using System.Xml;
+using System.Globalization;
 using SelteTia.Needles;
 
 namespace SelteTia.QuickBooks
@@ -45,10 +46,10 @@ namespace SelteTia.QuickBooks
                 qbXMLMsgsRq.AppendChild(CheckQueryRq);
 
                 // Add record filters
-                CheckQueryRq.AppendChild(MakeSimpleElem(rDoc, "ListID", Id));
+                CheckQueryRq.AppendChild(MakeSimpleElem(rDoc, "TxnID", Id));
 
                 // returned fields
-                CheckQueryRq.AppendChild(MakeSimpleElem(rDoc, "IncludeRetElement", "ListID"));
+                CheckQueryRq.AppendChild(MakeSimpleElem(rDoc, "IncludeRetElement", "TxnID"));
                 CheckQueryRq.AppendChild(MakeSimpleElem(rDoc, "IncludeRetElement", "EditSequence"));
                 CheckQueryRq.AppendChild(MakeSimpleElem(rDoc, "IncludeRetElement", "Name"));
                 CheckQueryRq.AppendChild(MakeSimpleElem(rDoc, "IncludeRetElement", "FullName"));
@@ -95,13 +96,19 @@ namespace SelteTia.QuickBooks
                             // Within a Check Element get record fields
                             XmlNode instanceItem = records.Item(i);
                             mdlQBEntity.EntityType = "Check";
-                            // ListID, EditSequence, Name and FullName are read without a null
-                            // check, so a CheckRet missing any of them throws. IsActive and the
-                            // name parts below are optional and stay unset when absent.
-                            mdlQBEntity.ListID = instanceItem.SelectSingleNode("./ListID").InnerText;
+                            // TxnID and EditSequence are read without a null check, so a
+                            // CheckRet missing either of them throws. Name, FullName, IsActive and
+                            // the name parts below are optional and stay unset when absent.
+                            mdlQBEntity.ListID = instanceItem.SelectSingleNode("./TxnID").InnerText;
                             mdlQBEntity.EditSequence = instanceItem.SelectSingleNode("./EditSequence").InnerText;
-                            mdlQBEntity.Name = instanceItem.SelectSingleNode("./Name").InnerText;
-                            mdlQBEntity.FullName = instanceItem.SelectSingleNode("./FullName").InnerText;
+                            if (instanceItem.SelectSingleNode("./Name") != null)
+                            {
+                                mdlQBEntity.Name = instanceItem.SelectSingleNode("./Name").InnerText;
+                            }
+                            if (instanceItem.SelectSingleNode("./FullName") != null)
+                            {
+                                mdlQBEntity.FullName = instanceItem.SelectSingleNode("./FullName").InnerText;
+                            }
                             if (instanceItem.SelectSingleNode("./IsActive") != null)
                             {
                                 // Convert.ToBoolean accepts only "true" or "false" in any letter
@@ -310,8 +317,8 @@ namespace SelteTia.QuickBooks
                     ExpenseAccountRef.AppendChild(MakeSimpleElem(rDoc, "FullName", ExpenseAccount));
 
                     // Formats with two decimals and no grouping, so 1234.5 becomes "1234.50". The
-                    // culture's decimal separator applies.
-                    ExpenseLineMod.AppendChild(MakeSimpleElem(rDoc, "Amount", amount.ToString("###0.00")));
+                    // decimal separator is always a period.
+                    ExpenseLineMod.AppendChild(MakeSimpleElem(rDoc, "Amount", amount.ToString("###0.00", CultureInfo.InvariantCulture)));
 
                     ExpenseLineMod.AppendChild(MakeSimpleElem(rDoc, "Memo", expenseMemo));
 
@@ -403,7 +410,7 @@ namespace SelteTia.QuickBooks
                                     if (qta.AddAccount(BankName, Parent, BankType, bgWorker))
                                     {
                                         // Run Check again
-                                        valueLinks = QBAddUpdateCheck(check, expenseLines, "", bgWorker, index);
+                                        valueLinks = QBAddUpdateCheck(check, expenseLines, qbTxnId, bgWorker, index);
                                     }
                                     else
                                         bgWorker.ReportProgress(index, statusMessage);
@@ -447,7 +454,7 @@ namespace SelteTia.QuickBooks
                                     if (qta.AddAccount(AccountName, Parent, AccountType, bgWorker))
                                     {
                                         // Run Check again
-                                        valueLinks = QBAddUpdateCheck(check, expenseLines, "", bgWorker, index);
+                                        valueLinks = QBAddUpdateCheck(check, expenseLines, qbTxnId, bgWorker, index);
                                     }
                                     else
                                         bgWorker.ReportProgress(index, statusMessage);
@@ -653,6 +660,7 @@ namespace SelteTia.QuickBooks
             catch (Exception e)
             {
                 Common.Log.Error(e);
+                SyncStatus = 0;
             }
             return SyncStatus;
         }
