@@ -103,8 +103,9 @@ namespace SelteTia.QuickBooks
             }
             catch (System.Runtime.InteropServices.COMException ex)
             {
-                // If ending the session fails, the connection is still closed and dropped, but
-                // m_ticket is kept, so a later StartQBSession will not begin a new session.
+                // If ending the session fails, the connection is still closed and dropped, and
+                // m_ticket is cleared, so a later StartQBSession begins a new session.
+                m_ticket = null;
                 if (m_ReqProcess != null)
                 {
                     m_ReqProcess.CloseConnection();
