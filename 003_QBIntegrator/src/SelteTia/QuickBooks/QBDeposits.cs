@@ -2,6 +2,7 @@ using SelteTia.Needles;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 
@@ -9,6 +10,8 @@ namespace SelteTia.QuickBooks
 {
   public class QBDeposits
   {
+    private readonly HashSet<string> createdAccounts = new HashSet<string>();
+
     #region GetById
     /// <summary>
     /// This looks up a deposit by id and returns the fields it needs, chiefly EditSequence. It
@@ -31,11 +34,11 @@ namespace SelteTia.QuickBooks
         qbXMLMsgsRq.AppendChild(qbXMLQueryRq);
 
         //Criteria
-        qbXMLQueryRq.AppendChild(MakeSimpleElem(requestXMLDoc, "ListID", Id));
+        qbXMLQueryRq.AppendChild(MakeSimpleElem(requestXMLDoc, "TxnID", Id));
 
         // IncludeRetElement limits the reply to the listed fields. The ones read below with no
-        // null check (ListID, EditSequence, Name, FullName) must be present, or the read throws.
-        qbXMLQueryRq.AppendChild(MakeSimpleElem(requestXMLDoc, "IncludeRetElement", "ListID"));
+        // null check (TxnID, EditSequence) must be present, or the read throws.
+        qbXMLQueryRq.AppendChild(MakeSimpleElem(requestXMLDoc, "IncludeRetElement", "TxnID"));
         qbXMLQueryRq.AppendChild(MakeSimpleElem(requestXMLDoc, "IncludeRetElement", "EditSequence"));
         qbXMLQueryRq.AppendChild(MakeSimpleElem(requestXMLDoc, "IncludeRetElement", "Name"));
         qbXMLQueryRq.AppendChild(MakeSimpleElem(requestXMLDoc, "IncludeRetElement", "FullName"));
@@ -75,10 +78,10 @@ namespace SelteTia.QuickBooks
               response = new MdlQBEntity();
               XmlNode qbXMLDepositNode = qbXMLDepositList.Item(i);
               response.EntityType = "Deposit";
-              response.ListID = qbXMLDepositNode.SelectSingleNode("./ListID").InnerText;
+              response.ListID = qbXMLDepositNode.SelectSingleNode("./TxnID").InnerText;
               response.EditSequence = qbXMLDepositNode.SelectSingleNode("./EditSequence").InnerText;
-              response.Name = qbXMLDepositNode.SelectSingleNode("./Name").InnerText;
-              response.FullName = qbXMLDepositNode.SelectSingleNode("./FullName").InnerText;
+              response.Name = qbXMLDepositNode.SelectSingleNode("./Name")?.InnerText;
+              response.FullName = qbXMLDepositNode.SelectSingleNode("./FullName")?.InnerText;
 
               if (qbXMLDepositNode.SelectSingleNode("./IsActive") != null)
               {
@@ -255,8 +258,8 @@ namespace SelteTia.QuickBooks
         ADDLine.AppendChild(ADDRef);
         ADDRef.AppendChild(MakeSimpleElem(requestXMLDoc, "FullName", "Check"));
         // The amount is formatted with two decimals and no grouping separator. For example, 1234.5
-        // becomes "1234.50". The format uses the current culture's decimal mark.
-        ADDLine.AppendChild(MakeSimpleElem(requestXMLDoc, "Amount", amount.ToString("###0.00")));
+        // becomes "1234.50". The format always uses a period as the decimal mark.
+        ADDLine.AppendChild(MakeSimpleElem(requestXMLDoc, "Amount", amount.ToString("###0.00", CultureInfo.InvariantCulture)));
 
         /*---------------------------------------------------------*/
 
@@ -331,12 +334,15 @@ namespace SelteTia.QuickBooks
                     }
                   }
                   QBAccounts qbAccount = new QBAccounts();
-                  if (qbAccount.AddAccount(accName, subAccounts, creditAccountType, bgWorker))
+                  if (!createdAccounts.Contains(invalidAccountCode)
+                  && qbAccount.AddAccount(accName, subAccounts, creditAccountType, bgWorker))
                   {
                     // This retries the whole export after the account is created. The retry passes
-                    // an empty qbTxnId, so it always sends an add request, even when the first
-                    // attempt was a modify. A retry that fails the same way can recurse again.
-                    qbEntity = QBAddUpdateDeposit(deposit, "", bgWorker, index);
+                    // the same qbTxnId, so a modify stays a modify. A retry that fails on the same
+                    // account is reported and not retried again.
+                    createdAccounts.Add(invalidAccountCode);
+                    qbEntity = QBAddUpdateDeposit(deposit, qbTxnId, bgWorker, index);
+                    createdAccounts.Remove(invalidAccountCode);
                   }
                   else
                   {
@@ -366,9 +372,9 @@ namespace SelteTia.QuickBooks
                   QBGeneral qbGeneral = new QBGeneral();
                   if (qbGeneral.AddPaymentMethod(invalidMethodName))
                   {
-                    // This retries as an add once the payment method exists. If AddPaymentMethod
+                    // This retries the export once the payment method exists. If AddPaymentMethod
                     // returns false, nothing is reported and null is returned.
-                    qbEntity = QBAddUpdateDeposit(deposit, "", bgWorker, index);
+                    qbEntity = QBAddUpdateDeposit(deposit, qbTxnId, bgWorker, index);
                   }
                 }
               }
