@@ -156,16 +156,16 @@ namespace SelteTia.UserInterface
         {
             bgWorkerTimer.ReportProgress(0, "Syncing Deposits");
 
-            var continousToken = string.Empty;
-            // Each page is fetched with the same filter and a null token, so the continuation
-            // token read back is not passed on to the next request.
+            string continousToken = null;
+            // Each page is fetched with the same filter and the continuation token read back from
+            // the previous page.
             do
             {
                 var filter = new DepositFilter
                 {
                     CompanyName = Common.Settings.QBCompanyName
                 };
-                var deposits = _depositOrchestrationHelper.GetDeposits(filter, null);
+                var deposits = _depositOrchestrationHelper.GetDeposits(filter, continousToken);
                 continousToken = deposits.ContinuationToken;
                 AutoSyncDepositRequests(deposits.Results, bgWorkerTimer);
 
