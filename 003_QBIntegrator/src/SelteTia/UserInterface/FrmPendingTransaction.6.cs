@@ -214,9 +214,8 @@ namespace SelteTia.UserInterface
             {
                 expensesContinuationToken = string.Empty;
             }
-            // Every loaded line, including lines from earlier pages, is reset to the first active
-            // case-expense value code, so a value code picked by hand is lost when another page
-            // loads.
+            // Loaded lines without a value code get the first active case-expense value code;
+            // codes already set, including ones picked by hand, are kept.
             SetDefaultValueCode();
             gridViewCaseExpenseTab.RefreshData();
             expenseTabLoaded = true;
@@ -242,7 +241,8 @@ namespace SelteTia.UserInterface
             grdCaseExpenseTab.DataSource = caseExpensesList;
             foreach (var expenseLine in gridViewCaseExpenseTab.DataSource as IEnumerable<QBIntegrator.Models.Integrator.ExpenseViewModel>)
             {
-                expenseLine.ValueCode = caseValueCodes[0];
+                if (string.IsNullOrWhiteSpace(expenseLine.ValueCode))
+                    expenseLine.ValueCode = caseValueCodes[0];
             }
         }
 
@@ -609,12 +609,12 @@ namespace SelteTia.UserInterface
         {
             bgWorkerTimer.ReportProgress(0, "Syncing Checks");
             var continuationToken = string.Empty;
-            // Each pass requests the first page again with a null token instead of the returned
-            // one; the loop ends only when a response carries no continuation token.
+            // Each pass requests the next page with the returned token; the loop ends only when a
+            // response carries no continuation token.
             do
             {
                 CheckFilter checkFilter = new CheckFilter { CompanyName = Common.Settings.QBCompanyName };
-                var checkData = _checkOrchestrationHelper.GetChecks(checkFilter, null);
+                var checkData = _checkOrchestrationHelper.GetChecks(checkFilter, continuationToken);
                 continuationToken = checkData.ContinuationToken;
                 var checks = checkData.Results;
                 _checkOrchestrationHelper.PostValravikChecksToQuickBooks(checks, true);
@@ -652,13 +652,13 @@ namespace SelteTia.UserInterface
             var updatedDebitAccountFullName = Convert.ToString(gridViewChecks.GetFocusedRowCellValue("DebitAccount.FullName"));
             // The stored account link for the value code is updated only when the user agreed and
             // account links are configured.
-            if (UpdateUserPreference && Common.Settings.AccountLinks != null)
+            if (UpdateUserPreference && Common.Settings.AccountLinks != null && selectedValueCode != null)
             {
                 updateUserPreferenceAccountingLinks(selectedValueCode.Title, updatedCreditAccountFullName, updatedDebitAccountFullName);
             }
 
             var selectedId = Convert.ToString(gridViewChecks.GetFocusedRowCellValue("Id"));
-            var checks = !UpdateUserPreference ?
+            var checks = !UpdateUserPreference || selectedValueCode == null ?
                 listChecks.Where(a => a.Id == Guid.Parse(selectedId)).ToList() : listChecks.Where(a => a.ValueCode != null && a.ValueCode.Title == selectedValueCode.Title).ToList();
             var checkIds = checks.Select(a => a.Id.ToString()).ToList();
             // The service is updated first, and then the in-memory checks get the same
