@@ -80,7 +80,7 @@ namespace SelteTia.UserInterface
 
             // Only clicks on the column header panel change sorting; clicks on rows fall through
             // untouched.
-            if (hi.InColumnPanel == true)
+            if (hi.InColumnPanel == true && hi.Column != null)
             {
                 switch (hi.Column.Name)
                 {
@@ -237,7 +237,11 @@ namespace SelteTia.UserInterface
 
             if (!string.IsNullOrWhiteSpace(txtAmountSettlementTab.Text))
             {
-                filters.Amount = Convert.ToDouble(txtAmountSettlementTab.Text);
+                double amount;
+                if (double.TryParse(txtAmountSettlementTab.Text, out amount))
+                {
+                    filters.Amount = amount;
+                }
             }
 
             if (!string.IsNullOrWhiteSpace(txtMemoSettlementTab.Text))
