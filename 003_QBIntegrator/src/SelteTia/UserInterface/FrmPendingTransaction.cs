@@ -451,9 +451,10 @@ namespace SelteTia.UserInterface
                     : listDeposits.Where(a => a.Id == Guid.Parse(selectedId) ).ToList();
             var transactionIds = entryTypes.Select(a => a.Id.ToString()).ToList();
             // The service receives both account names for each request, not only the side that
-            // changed. The local models below are then updated on the changed side only, so the
-            // grid matches without reloading.
+            // changed. The local models below are then updated on both sides, so the grid
+            // matches without reloading.
             _depositOrchestrationHelper.UpdateAccountCodesForDepositRequests(transactionIds, creditAccountName, debitAccountName);
+            var focusedItem = listDeposits.FirstOrDefault(a => a.Id == Guid.Parse(selectedId));
             foreach (var requestItem in entryTypes)
             {
                 // accountType is the grid field path passed in by the button handlers. Any value
@@ -461,10 +462,12 @@ namespace SelteTia.UserInterface
                 if (accountType == "DebitAccount.FullName")
                 {
                     requestItem.DebitAccount = account;
+                    requestItem.CreditAccount = new AccountViewModel { ListID = focusedItem?.CreditAccount?.ListID, FullName = creditAccountName };
                 }
                 else
                 {
                     requestItem.CreditAccount = account;
+                    requestItem.DebitAccount = new AccountViewModel { ListID = focusedItem?.DebitAccount?.ListID, FullName = debitAccountName };
                 }
             }
             // RefreshDataSource is needed because the models were changed in place. The grid's
