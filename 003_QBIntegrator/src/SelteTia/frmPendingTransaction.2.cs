@@ -406,7 +406,7 @@ namespace SelteTia
             {
                 // Grouping key is the payee full name, compared exactly; two spellings of one
                 // payee produce two separate checks.
-                var lstPayees = lstPayload.Select(st => st.CheckRequest.Payee.FullName).Distinct();
+                var lstPayees = lstPayload.Where(st => st.CheckRequest != null).Select(st => st.CheckRequest.Payee.FullName).Distinct();
                 AutoSyncChecksToQBCombinePayee(objCheck, lstQueueIds, newLinks, checkUpdate, lstPayload, lstPayees);
             }
             else
@@ -531,9 +531,10 @@ namespace SelteTia
                     // Re-evaluated on every pass; the LINQ query is deferred, so each ToList() and
                     // the final loop below rerun the filter over lstPayload rather than reusing
                     // one snapshot.
-                    var lstByPayee = lstPayload.Where(st => st.CheckRequest.Payee.FullName == strPayeeName);
+                    var lstByPayee = lstPayload.Where(st => st.CheckRequest != null && st.CheckRequest.Payee.FullName == strPayeeName);
 
                     List<MdlQBExpenseLines> lstExpLine = new List<MdlQBExpenseLines>();
+                    List<MdlCheckPayload> lstPosted = new List<MdlCheckPayload>();
 
                     foreach (var item in lstByPayee)
                     {
@@ -587,6 +588,7 @@ namespace SelteTia
                             }
 
                             lstExpLine.Add(new MdlQBExpenseLines { ExpenseAccount = item.CheckRequest.DebitAccount, Amount = item.CheckRequest.Amount, Memo = strMemo, Customer = item.CheckRequest.QBPartyFullName, Party = item.CheckRequest.Party.Name, CaseNumber = item.CheckRequest.CaseNumber, ValuePaymentId = strValuePaymentId });
+                            lstPosted.Add(item);
                         }
                     }
 
@@ -606,10 +608,9 @@ namespace SelteTia
 
                     newLinks.valueExternalLinks.AddRange(lstResult);
 
-                    // Every check for this payee is dequeued and reported back, including ones
-                    // skipped above for missing fields, because they all ride on the one combined
-                    // check posted above.
-                    foreach (var item in lstByPayee)
+                    // Only checks for this payee that became lines of the combined check are
+                    // dequeued and reported back; ones skipped for missing fields stay queued.
+                    foreach (var item in lstPosted)
                     {
                         lstQueueIds.Add(item.Id);
                         checkUpdate.ItemsToUpdate.Add(new MdlItemsToUpdate { Id = item.CheckRequest.Id, CreditAccount = item.CreditAccountCode, DebitAccount = item.CheckRequest.DebitAccount, CompanyId = Common.Settings.QBCompanyName });
