@@ -82,7 +82,7 @@ namespace SelteTia
                 string s = "Deposit Account: '" + obj.DebitAccountCode + "'";
                 // "###0.00" has no thousands separator. For example, 1234.5 prints as "1234.50"
                 // and 0.5 as "0.50".
-                s = s + ", Amount: " + obj.DepositRequest.Amount.ToString("###0.00");
+                s = s + ", Amount: " + (obj.DepositRequest != null ? obj.DepositRequest.Amount.ToString("###0.00") : "");
                 s = s + ", Payor: " + creditName;
 
                 // A deposit is sent only when it has a payment id, a credit account, a payor name
