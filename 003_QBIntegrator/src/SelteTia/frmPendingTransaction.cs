@@ -50,9 +50,9 @@ namespace SelteTia
                                 tem.IsPosted = true;
                                 tem.IsSelected = false;
                                 nameLinks.nameExternalLinks.Add(res);
-                                // This branch queues tem.Id, while the other three branches queue
-                                // tem.NamePayload.Id.
-                                processedIds.Add(tem.Id);
+                                // This branch queues tem.NamePayload.Id, as the other three
+                                // branches do.
+                                processedIds.Add(tem.NamePayload.Id);
                             }
                         }
                         else
