@@ -48,7 +48,7 @@ namespace AS.Core.Logging
 
             // Rebuilt on every refresh so the fixed details always belong to the current
             // configuration.
-            _fixedInfo = new Dictionary<string, string>
+            var fixedInfo = new Dictionary<string, string>
                      {
                      { ApplicationNameKey, logConfig.ApplicationName },
                      { MachineKey, Environment.MachineName },
@@ -63,8 +63,9 @@ namespace AS.Core.Logging
             {
                 // Add throws if a tenant detail reuses a key already present, such as Application
                 // or Machine.
-                _fixedInfo.Add(logDetails.Key, logDetails.Value);
+                fixedInfo.Add(logDetails.Key, logDetails.Value);
             }
+            _fixedInfo = fixedInfo;
         }
 
         public async Task Error(IDictionary<string, object> data)
