@@ -59,7 +59,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
             oRequestMessage.Attributes.OnError = ENRqOnError.roeContinue;
             IJobTypeQuery jobTypeRequest = oRequestMessage.AppendJobTypeQueryRq();
             // Contains matching can return several jobs whose names include the text; only the
-            // first is returned.
+            // one whose full name equals it is returned.
             jobTypeRequest.ORListQuery.ListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
             jobTypeRequest.ORListQuery.ListFilter.ORNameFilter.NameFilter.Name.SetValue(name);
             var oResponseFromManager = manager.DoRequests(oRequestMessage);
@@ -67,7 +67,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 
             // First throws when nothing matched or the query failed, unlike AddJob which returns
             // null.
-            return lstResults.First();
+            return lstResults.First(j => string.Equals(j.FullName, name, StringComparison.OrdinalIgnoreCase));
         }
 
         private IMsgSetRequest BuildJobTypeAddRq(QBJob job)
