@@ -664,14 +664,22 @@ namespace SelteTia.UserInterface
             // The service is updated first, and then the in-memory checks get the same
             // AccountViewModel object so the grid shows the change.
             _checkOrchestrationHelper.UpdateAccountCodesForCheckRequests(checkIds, updatedCreditAccountFullName, updatedDebitAccountFullName);
+            var focusedCheck = listChecks.FirstOrDefault(a => a.Id == Guid.Parse(selectedId));
             foreach (var check in checks)
             {
-                // The accountType string decides which side changes: anything other than the debit
-                // field name updates the credit account.
+                // The accountType string decides which side gets the picked account: anything other
+                // than the debit field name updates the credit account. The other side gets the
+                // focused check's account, as the service now holds it.
                 if (accountType == "DebitAccount.FullName")
+                {
                     check.DebitAccount = account;
+                    check.CreditAccount = new AccountViewModel { ListID = focusedCheck?.CreditAccount?.ListID, FullName = updatedCreditAccountFullName };
+                }
                 else
+                {
                     check.CreditAccount = account;
+                    check.DebitAccount = new AccountViewModel { ListID = focusedCheck?.DebitAccount?.ListID, FullName = updatedDebitAccountFullName };
+                }
             }
 
             grdChecks.RefreshDataSource();
