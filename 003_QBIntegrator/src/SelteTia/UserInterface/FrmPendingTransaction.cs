@@ -417,8 +417,8 @@ namespace SelteTia.UserInterface
         /// <summary>
         /// Writes the chosen account into the focused row, then applies the row's credit/debit pair
         /// to one request or to every loaded request with the same value code. The focused row must
-        /// carry a ValueCodeModel under "ValueCode" and a Guid-formatted "Id", because both are
-        /// used without checks below.
+        /// carry a Guid-formatted "Id"; without a ValueCodeModel under "ValueCode" only that row
+        /// changes, as for the checks.
         /// </summary>
         private void UpdateAccount(string accountType, AccountViewModel account, Action<string, string, string> updateUserPreferenceAccountingLinks)
         {
@@ -437,7 +437,7 @@ namespace SelteTia.UserInterface
             // Yes and account links are present in settings. The requests below are still updated
             // either way.
             if (UpdateUserPreference &&
-                Common.Settings.AccountLinks != null)
+                Common.Settings.AccountLinks != null && selectedValueCode != null)
             {
                 updateUserPreferenceAccountingLinks(selectedValueCode.Title, creditAccountName, debitAccountName);
             }
@@ -446,8 +446,8 @@ namespace SelteTia.UserInterface
             // On Yes, every request in listDeposits whose value code title matches is changed.
             // This covers only the pages loaded so far, not requests not yet fetched from the
             // service. On No, only the focused request is changed, matched by its Id.
-            var entryTypes = UpdateUserPreference
-                    ? listDeposits.Where(a => a.ValueCode.Title == selectedValueCode.Title).ToList()
+            var entryTypes = UpdateUserPreference && selectedValueCode != null
+                    ? listDeposits.Where(a => a.ValueCode != null && a.ValueCode.Title == selectedValueCode.Title).ToList()
                     : listDeposits.Where(a => a.Id == Guid.Parse(selectedId) ).ToList();
             var transactionIds = entryTypes.Select(a => a.Id.ToString()).ToList();
             // The service receives both account names for each request, not only the side that
