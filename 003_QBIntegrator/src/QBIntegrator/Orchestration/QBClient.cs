@@ -296,9 +296,9 @@ namespace QBIntegrator.Orchestration
             Dictionary<string, QBCustomerJob> returnData = new Dictionary<string, QBCustomerJob>();
             foreach (CaseParty caseParty in mdlDepositsToProcess.Select(a => new CaseParty { Party = a.DepositPayload.DepositRequest.Party, CaseNumber = a.DepositPayload.DepositRequest.CaseNumber }).ToList())
             {
-                // Keyed by party id only. If one party appears on deposits for several cases,
-                // every deposit uses the job of the first case seen.
-                if (!returnData.Keys.Contains(caseParty.Party.Id))
+                // Keyed by party id and case number, so a party on deposits for several cases gets
+                // the job of each case.
+                if (!returnData.Keys.Contains(caseParty.Party.Id + ":" + caseParty.CaseNumber))
                 {
                     var customerToReturn = GetQBCustomer(caseParty.Party.Name, caseParty.CaseNumber);
                     if (customerToReturn != null)
@@ -310,7 +310,7 @@ namespace QBIntegrator.Orchestration
                             CustomerJob = customerToReturn.CustomerJob == null ? null :
                                 new QBIdentifier { ListID = customerToReturn.CustomerJob.ListID, FullName = customerToReturn.CustomerJob.FullName }
                         };
-                        returnData.Add(caseParty.Party.Id, customerJob);
+                        returnData.Add(caseParty.Party.Id + ":" + caseParty.CaseNumber, customerJob);
                         if (customerToReturn.CustomerExtLink != null)
                         {
                             // Copies the new link to every loaded deposit for this name, so that
@@ -427,7 +427,7 @@ namespace QBIntegrator.Orchestration
             qbDeposit.Memo = Common.Truncate(string.Join("/", mofifiedMemoForDeposit.Where(x => !string.IsNullOrWhiteSpace(x)).ToArray()), 4000);
 
             var payorVendor = qbVendors.Where(a => a.Key == depositmodel.DepositRequest.Payor.Id).FirstOrDefault();
-            var customerToReturn = qbCustomers.Where(a => a.Key == depositmodel.DepositRequest.Party.Id).FirstOrDefault();
+            var customerToReturn = qbCustomers.Where(a => a.Key == depositmodel.DepositRequest.Party.Id + ":" + depositmodel.DepositRequest.CaseNumber).FirstOrDefault();
             var customerJob = customerToReturn.Value;
             // The vendor is required even though only the customer job is written onto the
             // deposit.
@@ -647,15 +647,15 @@ namespace QBIntegrator.Orchestration
         }
 
         /// <summary>
-        /// Deduplicated by case and party, but keyed here by party id. A party on checks for
-        /// several cases gets the job of the first case only.
+        /// Deduplicated by case and party, and keyed here by party id and case number, so a party
+        /// on checks for several cases gets the job of each case.
         /// </summary>
         private Dictionary<string, QBCustomerJob> GetCustomersFromQB(Dictionary<string, List<MdlCheckView>> cheksToPost, List<MdlCheckView> mdlCheckViews)
         {
             var returnData = new Dictionary<string, QBCustomerJob>();
             foreach (var customerName in GetUniqueCustomersListFromChecks(cheksToPost))
             {
-                if (!returnData.ContainsKey(customerName.Party.Id))
+                if (!returnData.ContainsKey(customerName.Party.Id + ":" + customerName.CaseNumber))
                 {
                     var customerToReturn = GetQBCustomer(customerName.Party.Name, customerName.CaseNumber);
                     if (customerToReturn != null)
@@ -665,7 +665,7 @@ namespace QBIntegrator.Orchestration
                             Customer = new QBIdentifier { ListID = customerToReturn.QbCustomer.ListID, FullName = customerToReturn.QbCustomer.FullName },
                             CustomerJob = customerToReturn.CustomerJob == null ? null : new QBIdentifier { ListID = customerToReturn.CustomerJob.ListID, FullName = customerToReturn.CustomerJob.FullName }
                         };
-                        returnData.Add(customerName.Party.Id, customerJob);
+                        returnData.Add(customerName.Party.Id + ":" + customerName.CaseNumber, customerJob);
                         if (customerToReturn.CustomerExtLink != null)
                         {
                             // Copies the new customer link to all loaded checks for this name, so
@@ -755,7 +755,7 @@ namespace QBIntegrator.Orchestration
             if (checkToCreate.Key == checkToCreate.Value.First().CheckPayload.CheckRequest.Party.Id)
             {
                 var customerToReturn = customers.FirstOrDefault(a =>
-                    a.Key == checkToCreate.Value.First().CheckPayload.CheckRequest.Party.Id);
+                    a.Key == checkToCreate.Value.First().CheckPayload.CheckRequest.Party.Id + ":" + checkToCreate.Value.First().CheckPayload.CheckRequest.CaseNumber);
                 if (customerToReturn.Value == null)
                 {
                     // Thrown instead of returning null so that a same-party check whose customer
@@ -827,7 +827,7 @@ namespace QBIntegrator.Orchestration
                     qbExpenseLine.AccountRef = new QBIdentifier { ListID = expenseAccount.ListID, FullName = expenseAccount.FullName };
                 }
                 qbExpenseLine.Value = checkRequest.CheckPayload.CheckRequest.Amount;
-                var customerToReturn = customers.FirstOrDefault(a => a.Key == checkRequest.CheckPayload.CheckRequest.Party.Id);
+                var customerToReturn = customers.FirstOrDefault(a => a.Key == checkRequest.CheckPayload.CheckRequest.Party.Id + ":" + checkRequest.CheckPayload.CheckRequest.CaseNumber);
                 if (customerToReturn.Value == null)
                 {
                     // One request without a resolved customer job cancels the whole check,
