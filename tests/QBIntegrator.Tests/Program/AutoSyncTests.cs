@@ -96,6 +96,35 @@ namespace QBIntegrator.Tests.Program
         }
 
         [Fact]
+        public void TimerPassWalksPastPagesOfRequestsThatStayPending()
+        {
+            // 30 more check and deposit requests whose debit or credit account QuickBooks lacks, so
+            // the first page of each stays pending after every pass over it.
+            ServeCopies("checkRequests", 3, 30);
+            ServeCopies("depositRequests", 0, 30, copy => copy["CreditAccount"] = "Filing Fees");
+            try
+            {
+                using (var window = Get<FrmPendingTransaction>())
+                {
+                    ShowLoaded(window);
+                    Common.Settings.AutuSyncChecks = true;
+                    Common.Settings.AutoSyncDeposit = true;
+                    TimerPass(window);
+                }
+            }
+            finally
+            {
+                Common.Settings.AutuSyncChecks = false;
+                Common.Settings.AutoSyncDeposit = false;
+                AppSettings.SaveSettings();
+            }
+
+            // Checks 01 and 03 and both deposits were posted; the copies, and checks 02 and 04, wait on two pages.
+            Assert.Equal(new[] { 25, 7 }, new[] { Checks().Count, Checks(null, "25").Count });
+            Assert.Equal(new[] { 25, 5 }, new[] { Deposits().Count, Get<IDepositOrchestrationHelper>().GetDeposits(new DepositFilter(), "25").Results.Count });
+        }
+
+        [Fact]
         public void TimerPassCarriesAChangedCheckAndADeletedOneToTheirPayments()
         {
             // Request 01 goes to QuickBooks as a check; request 04 was paid by check 0999, deleted since.

@@ -54,19 +54,7 @@ namespace QBIntegrator.Tests.Window
         public void WindowLoadExportsAccountsFillsChecksPagesOnScrollAndTotalsTheSelection()
         {
             // 30 more requests: the first page holds 25, the rest come when the last row is in view.
-            var data = (Newtonsoft.Json.Linq.JObject)Fixture.Server.Data.DeepClone();
-            var requests = (Newtonsoft.Json.Linq.JArray)data["checkRequests"];
-            for (int i = 0; i < 30; i++)
-            {
-                var copy = requests[3].DeepClone();
-                copy["Id"] = Guid.NewGuid().ToString();
-                requests.Add(copy);
-            }
-            var file = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllText(file, data.ToString());
-            Fixture.Server.Stop();
-            Fixture.Server.Start(Fixture.Server.Port, file);
-            System.IO.File.Delete(file);
+            ServeCopies("checkRequests", 3, 30);
 
             using (var window = Get<FrmPendingTransaction>())
             {

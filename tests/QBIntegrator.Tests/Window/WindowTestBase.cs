@@ -42,6 +42,25 @@ namespace QBIntegrator.Tests.Window
 
         protected T Get<T>() => Fixture.Kernel.Get<T>();
 
+        /// <summary>Restarts the web-service stand-in on data.json with <paramref name="copies"/> more copies of a record.</summary>
+        protected void ServeCopies(string records, int index, int copies, Action<Newtonsoft.Json.Linq.JToken> change = null)
+        {
+            var data = (Newtonsoft.Json.Linq.JObject)Fixture.Server.Data.DeepClone();
+            var list = (Newtonsoft.Json.Linq.JArray)data[records];
+            for (int i = 0; i < copies; i++)
+            {
+                var copy = list[index].DeepClone();
+                copy["Id"] = Guid.NewGuid().ToString();
+                change?.Invoke(copy);
+                list.Add(copy);
+            }
+            var file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, data.ToString());
+            Fixture.Server.Stop();
+            Fixture.Server.Start(Fixture.Server.Port, file);
+            System.IO.File.Delete(file);
+        }
+
         protected List<CheckViewModel> Checks(CheckFilter filter = null, string continuationToken = null) =>
             Get<ICheckOrchestrationHelper>().GetChecks(filter ?? new CheckFilter(), continuationToken).Results;
 
