@@ -48,6 +48,9 @@ namespace QBIntegrator.Tests.Window
                 Assert.Equal("Medical Records", debit["Medical records request"]);
                 Assert.Equal("Medical Records", debit["MRI report"]);
                 Assert.Equal("Filing Fees", debit["Certified copies"]);
+                // The service gave them the focused row's credit account too, and so does the grid.
+                Assert.Equal("Trust Account", Checks().Single(c => c.Memo == "MRI report").CreditAccount.FullName);
+                Assert.Equal("Trust Account", list.Single(c => c.Memo == "MRI report").CreditAccount.FullName);
 
                 Focus("MRI report");
                 Answer(Click("Yes"));
