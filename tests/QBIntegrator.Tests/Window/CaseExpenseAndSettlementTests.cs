@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Interop.QBFC15;
 using Newtonsoft.Json.Linq;
+using QBIntegrator.Models.Integrator;
 using QBIntegrator.Models.Valravik;
 using QBIntegrator.Models.Valravik.CaseExpenses;
 using QBIntegrator.Models.Interfaces.OrchestrationHelpers;
 using QBIntegrator.Tests.Program;
+using SelteTia.UserInterface;
 using Xunit;
 
 namespace QBIntegrator.Tests.Window
@@ -32,6 +35,22 @@ namespace QBIntegrator.Tests.Window
             var link = Fixture.Server.Records("valueItemExtLinks").Single();
             Assert.Equal(line.ExpenseLineId, (string)link["ExtLinkId"]);
             Assert.Equal("John P Carter", (string)CreatedValueItem(link)["Party"]?["FullName"]);
+        }
+
+        [Fact]
+        public void ValueCodePickedOnAnExpenseLineStaysWhenTheNextPageLoads()
+        {
+            using (var window = Get<FrmPendingTransaction>())
+            {
+                ShowLoaded(window);
+                Call(window, "FillExpensesGrid");
+                var line = Field<List<ExpenseViewModel>>(window, "caseExpensesList").Single();
+                Assert.Equal("Filing Fee", line.ValueCode);
+
+                line.ValueCode = "Medical Records";
+                Call(window, "SetDefaultValueCode");
+                Assert.Equal("Medical Records", line.ValueCode);
+            }
         }
 
         [Fact]
