@@ -65,8 +65,14 @@ namespace SelteTia
 			if (File.Exists(fileName))
 			{
 				// If the file holds the JSON literal null, this can return null rather than the
-				// defaults.
-				settings = JsonConvert.DeserializeObject<T>(File.ReadAllText(fileName));
+				// defaults. A malformed file, as a stopped write leaves it, keeps the defaults.
+				try
+				{
+					settings = JsonConvert.DeserializeObject<T>(File.ReadAllText(fileName));
+				}
+				catch (JsonException)
+				{
+				}
 			}
 			return settings;
 		}
