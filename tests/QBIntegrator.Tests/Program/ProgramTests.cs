@@ -1,9 +1,12 @@
 using System;
+using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Ninject;
 using QBIntegrator.ClientHelpers.Valravik;
+using QBIntegrator.Configuration;
 using SelteTia;
+using SelteTia.Configuration;
 using SelteTia.Models;
 using SelteTia.UserInterface;
 using Xunit;
@@ -105,6 +108,25 @@ namespace QBIntegrator.Tests.Program
 
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal("OTHERFIRM", SavedSettings().VALRAVIKCompanyId);
+            }
+        }
+
+        [Fact]
+        public void MalformedSettingsFileGivesTheDefaults()
+        {
+            var file = AppSettings<MdlSettings>.GetFileName();
+            var saved = File.ReadAllText(file);
+            try
+            {
+                File.WriteAllText(file, "{ not json");
+                AppSettings.GetSettings();
+                Assert.Null(Common.Settings.VALRAVIKCompanyId);
+                Assert.Equal(ApplicationDefaults.GetDefaultMdlSettings().SyncTimeInterval, new JsonFileSettings().GetSyncTimeInterval());
+            }
+            finally
+            {
+                File.WriteAllText(file, saved);
+                AppSettings.GetSettings();
             }
         }
 
