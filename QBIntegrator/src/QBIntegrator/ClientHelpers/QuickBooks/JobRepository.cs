@@ -104,7 +104,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
                 // Status 0 with a detail is success; a positive code is a warning or error and
                 // only logged; anything else, such as a negative code or status 0 without detail,
                 // throws.
-                if (thisResponse.StatusCode == 0 && thisResponse.Detail != null)
+                if (thisResponse.StatusCode == SelteTia.Common.StatusCodeOK && thisResponse.Detail != null)
                 {
                     ENResponseType type = (ENResponseType)thisResponse.Type.GetValue();
                     if (type == ENResponseType.rtJobTypeRet)

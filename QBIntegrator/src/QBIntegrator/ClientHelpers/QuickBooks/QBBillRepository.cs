@@ -123,7 +123,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 
                 // Failed or empty responses are handed to the base handler and skipped, so one bad
                 // response does not stop the rest.
-                if (thisResponse.StatusCode != 0 || thisResponse.Detail == null)
+                if (thisResponse.StatusCode != SelteTia.Common.StatusCodeOK || thisResponse.Detail == null)
                 {
                     HandleErrorResponse(thisResponse, "Bill", thisResponse.StatusMessage);
                     continue;

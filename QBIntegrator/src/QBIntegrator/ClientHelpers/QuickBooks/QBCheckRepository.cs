@@ -238,7 +238,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 			for (int i = 0; i < responseList.Count; i++)
 			{
 				IResponse response = responseList.GetAt(i);
-				if (response.StatusCode == 0 && response.Detail != null)
+				if (response.StatusCode == SelteTia.Common.StatusCodeOK && response.Detail != null)
 				{
 					ENResponseType responseType = (ENResponseType)response.Type.GetValue();
 

@@ -284,7 +284,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 
                 // Unlike the company reader, only status 0 counts as success here, so warnings
                 // also go to the error handler.
-                if (response.StatusCode == 0 && response.Detail != null)
+                if (response.StatusCode == SelteTia.Common.StatusCodeOK && response.Detail != null)
                     {
                         ENResponseType responseType = (ENResponseType)response.Type.GetValue();
                         _globalLogger.Info("Customer Query Response Type: " + responseType.ToString());
@@ -331,7 +331,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
                 IResponse response = responseList.GetAt(i);
                 _globalLogger.Info(string.Format("Customer Query Response Status Code : {0}",response.StatusCode));
 
-                if (response.StatusCode == 0 && response.Detail != null)
+                if (response.StatusCode == SelteTia.Common.StatusCodeOK && response.Detail != null)
                 {
                     ENResponseType responseType = (ENResponseType)response.Type.GetValue();
                     _globalLogger.Info("Customer Query Response Type: " + responseType.ToString());

@@ -217,7 +217,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
             {
                 IResponse response = responseList.GetAt(i);
                 //check the status code of the response, 0=ok, >0 is warning
-                if (response.StatusCode == 0 && response.Detail != null)
+                if (response.StatusCode == SelteTia.Common.StatusCodeOK && response.Detail != null)
                 {
                     ENResponseType responseType = (ENResponseType)response.Type.GetValue();
                     switch (responseType)
