@@ -209,11 +209,15 @@ namespace SelteTia.QuickBooks
                     expenseLineMod.CustomerRef.FullName.SetValue(fullName);
                 });
 
-                // A line with no TxnLineID is sent without one, unlike lines that carry the ID of
-                // an existing line.
+                // A line with no TxnLineID is sent with the new-line TxnLineID "-1", unlike lines
+                // that carry the ID of an existing line.
                 if (!string.IsNullOrWhiteSpace(expenseLine.TransactionLineId))
                 {
                     expenseLineMod.TxnLineID.SetValue(expenseLine.TransactionLineId);
+                }
+                else
+                {
+                    expenseLineMod.TxnLineID.SetValue("-1");
                 }
             }
 
