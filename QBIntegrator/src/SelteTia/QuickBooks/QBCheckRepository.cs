@@ -126,7 +126,7 @@ namespace SelteTia.QuickBooks
                     expenseLineAdd.AccountRef.FullName.SetValue(fullName);
                 });
                 expenseLineAdd.Amount.SetValue(expenseLine.Value);
-                expenseLine.CustomerRef?.SetIQBBaseRef((listId) =>
+                expenseLine.CustomerRef.SetIQBBaseRef((listId) =>
                 {
                     expenseLineAdd.CustomerRef.ListID.SetValue(listId);
                 }, (fullName) =>

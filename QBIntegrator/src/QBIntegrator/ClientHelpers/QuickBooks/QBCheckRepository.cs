@@ -115,7 +115,7 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 
 				ExpenseLineAdd.Memo.SetValue(qBExpenseLine.Memo);
 				// References on add lines are written by whichever identifier the model holds;
-				// CustomerRef is optional.
+				// SetIQBBaseRef writes nothing for a missing CustomerRef.
 				qBExpenseLine.AccountRef.SetIQBBaseRef(
 					listId: (listId) =>
 					{
@@ -126,18 +126,15 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 						ExpenseLineAdd.AccountRef.FullName.SetValue(fullName);
 					});
 				ExpenseLineAdd.Amount.SetValue(qBExpenseLine.Value);
-				if (qBExpenseLine.CustomerRef != null)
-				{
-					qBExpenseLine.CustomerRef.SetIQBBaseRef(
-						listId: (listId) =>
-						{
-							ExpenseLineAdd.CustomerRef.ListID.SetValue(listId);
-						},
-						fullName: (fullName) =>
-						{
-							ExpenseLineAdd.CustomerRef.FullName.SetValue(fullName);
-						});
-				}
+				qBExpenseLine.CustomerRef.SetIQBBaseRef(
+					listId: (listId) =>
+					{
+						ExpenseLineAdd.CustomerRef.ListID.SetValue(listId);
+					},
+					fullName: (fullName) =>
+					{
+						ExpenseLineAdd.CustomerRef.FullName.SetValue(fullName);
+					});
 			}
 			return requestMsgSet;
 		}
