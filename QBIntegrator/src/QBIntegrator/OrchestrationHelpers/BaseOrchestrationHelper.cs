@@ -840,15 +840,16 @@ namespace QBIntegrator.OrchestrationHelpers
             var name = RemoveTrailingSpecialCharacters(displayName);
 
             var suffix = string.Format(" ({0})", referenceID);
+            var shortestBase = Common.Truncate(name, 41 - 2 * suffix.Length);
             var fullName = Common.Truncate(name, 41);
             var fullNameWithCode = Common.Truncate(name, 41 - suffix.Length) + suffix;
-            var fullNameWithCode2 = Common.Truncate(name, 41 - 2 * suffix.Length) + suffix + suffix;
+            var fullNameWithCode2 = shortestBase + suffix + suffix;
 
             // The lookups match by "contains", so the base name of the shortest candidate fetches
             // the records of all three, and each candidate is compared against this same list.
-            var vendors = _vendorRepository.GetVendorByFullName(Common.Truncate(name, 41 - 2 * suffix.Length));
+            var vendors = _vendorRepository.GetVendorByFullName(shortestBase);
             _globalLogger.Info($"found Vendors - {vendors.Count}");
-            var customers = _customerRepository.GetCustomerByName(Common.Truncate(name, 41 - 2 * suffix.Length));
+            var customers = _customerRepository.GetCustomerByName(shortestBase);
             _globalLogger.Info($"found Vendors - {customers.Count}");
 
 
