@@ -121,7 +121,7 @@ namespace QBIntegrator.Tests.Program
 
             // Checks 01 and 03 and both deposits were posted; the copies, and checks 02 and 04, wait on two pages.
             Assert.Equal(new[] { 25, 7 }, new[] { Checks().Count, Checks(null, "25").Count });
-            Assert.Equal(new[] { 25, 5 }, new[] { Deposits().Count, Get<IDepositOrchestrationHelper>().GetDeposits(new DepositFilter(), "25").Results.Count });
+            Assert.Equal(new[] { 25, 5 }, new[] { Deposits().Count, Deposits(null, "25").Count });
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace QBIntegrator.Tests.Window
 
         protected T Get<T>() => Fixture.Kernel.Get<T>();
 
-        /// <summary>Restarts the web-service stand-in on data.json with <paramref name="copies"/> more copies of a record.</summary>
+        /// <summary>Restarts the web-service stand-in on the data it serves now, with <paramref name="copies"/> more copies of a record.</summary>
         protected void ServeCopies(string records, int index, int copies, Action<Newtonsoft.Json.Linq.JToken> change = null)
         {
             var data = (Newtonsoft.Json.Linq.JObject)Fixture.Server.Data.DeepClone();
@@ -64,8 +64,8 @@ namespace QBIntegrator.Tests.Window
         protected List<CheckViewModel> Checks(CheckFilter filter = null, string continuationToken = null) =>
             Get<ICheckOrchestrationHelper>().GetChecks(filter ?? new CheckFilter(), continuationToken).Results;
 
-        protected List<DepositViewModel> Deposits(DepositFilter filter = null) =>
-            Get<IDepositOrchestrationHelper>().GetDeposits(filter ?? new DepositFilter()).Results;
+        protected List<DepositViewModel> Deposits(DepositFilter filter = null, string continuationToken = null) =>
+            Get<IDepositOrchestrationHelper>().GetDeposits(filter ?? new DepositFilter(), continuationToken).Results;
 
         /// <summary>Links a name of the web service to an existing QuickBooks vendor or customer.</summary>
         protected void Link(string nameId, string listId, QBLinkType type) =>
