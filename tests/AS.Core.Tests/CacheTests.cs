@@ -20,6 +20,7 @@ namespace AS.Core.Tests
         public CacheState State { get; set; }
         public Guid Id { get; set; }
         public int? Limit { get; set; } = 5;
+        public string Label => Name + Count;
     }
 
     /// <summary>
@@ -95,12 +96,13 @@ namespace AS.Core.Tests
             var id = Guid.NewGuid();
             await _cache.SetHashKeyAsync(new CacheItem { Name = "h", Count = 1, State = CacheState.Closed, Id = id, Limit = null }, TimeSpan.FromMinutes(1), _scope, "h");
 
+            // Label has no setter: it is stored with the rest and comes back computed, not set.
             var read = await _cache.GetHashKeyAsync<CacheItem>(_scope, "h");
-            Assert.Equal(("h", 1, CacheState.Closed, id, (int?)null), (read.Name, read.Count, read.State, read.Id, read.Limit));
+            Assert.Equal(("h", 1, CacheState.Closed, id, (int?)null, "h1"), (read.Name, read.Count, read.State, read.Id, read.Limit, read.Label));
 
             var updated = await _cache.UpdateHashKey<CacheItem>(new Dictionary<string, int> { { "Count", 4 } },
                 new Dictionary<string, object> { { "State", "open" }, { "Limit", 9 } }, TimeSpan.FromMinutes(1), _scope, "h");
-            Assert.Equal((5, CacheState.Open, 9), (updated.Count, updated.State, updated.Limit));
+            Assert.Equal((5, CacheState.Open, 9, "h5"), (updated.Count, updated.State, updated.Limit, updated.Label));
             Assert.Null(await _cache.GetHashKeyAsync<CacheItem>(_scope, "missing"));
         }
 

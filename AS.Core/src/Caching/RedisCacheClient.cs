@@ -383,8 +383,8 @@ public sealed class RedisCacheClient : IRedisCacheClient
     }
 
     /// <summary>
-    /// Properties that are absent from the hash keep the value set by the constructor. An empty
-    /// string sets nullable properties to null and leaves others unchanged.
+    /// Properties that are absent from the hash, or have no setter, keep the value set by the
+    /// constructor. An empty string sets nullable properties to null and leaves others unchanged.
     /// </summary>
     private static T MapToModel<T>(Dictionary<string, string> hash)
         where T : new()
@@ -393,7 +393,7 @@ public sealed class RedisCacheClient : IRedisCacheClient
         var properties = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance);
         foreach (var property in properties)
         {
-            if (hash.TryGetValue(property.Name, out var value))
+            if (property.CanWrite && hash.TryGetValue(property.Name, out var value))
             {
                 Type targetType =
                     Nullable.GetUnderlyingType(property.PropertyType) ??
