@@ -41,6 +41,10 @@ namespace AS.Core.Tests
             var handled = new List<int>();
             Assert.Equal(2, await _helper.CheckAsync(m => { handled.Add(m.Id); return Task.CompletedTask; }, 5));
             Assert.Equal(new[] { 1, 3 }, handled);
+            // The synchronous Check waits for each handler, as CheckAsync does.
+            await _helper.AddAsync(new QueueMessage { Id = 4 });
+            Assert.Equal(1, _helper.Check(async m => { await Task.Delay(100).ConfigureAwait(false); handled.Add(m.Id); }, 5));
+            Assert.Equal(new[] { 1, 3, 4 }, handled);
             Assert.Equal(0, await _helper.CheckAsync(m => Task.CompletedTask));
             Assert.Null(await _helper.PeekAsync());
         }

@@ -285,9 +285,9 @@ namespace AS.Core.Queueing
             int executions = 0;
             while (value.HasValue)
             {
-                // The returned task is not awaited here. Processing may overlap the next pop, and
-                // its exceptions are not seen by this loop.
-                method(value);
+                // The returned task is waited on before the next pop, as the async loop awaits it,
+                // so items are handled one at a time and an exception stops the loop.
+                method(value).GetAwaiter().GetResult();
                 executions++;
                 if (max.HasValue && executions >= max)
                 {
