@@ -47,26 +47,29 @@ namespace QBIntegrator.Tests.Window
         }
 
         [Fact]
-        public void EachLineOfACheckPerPayeeLinksBackToItsOwnRequest()
+        public void EachLineOfACheckPerPayeeAndAccountLinksBackToItsOwnRequest()
         {
+            // The clerk's requests: 02 and a copy of it from the operating account, 04 from the trust account.
+            ServeCopies("checkRequests", 1, 1);
             Link("aa000000-0000-4000-8000-000000000004", "20-1600000000", QBLinkType.QBVendor);
             // Saved, as the confirm dialog saves it: the helper's settings are read from the file.
             Common.Settings.QBTransactionCombinePayee = true;
             AppSettings.SaveSettings();
             var before = DateTime.Now.AddMinutes(-1);
-            var checks = Checks().Where(c => c.Id.ToString().EndsWith("02") || c.Id.ToString().EndsWith("04")).ToList();
+            var checks = Checks().Where(c => c.Payee.ValravikIdentity.Id == new Guid("aa000000-0000-4000-8000-000000000004")).ToList();
             checks.ForEach(c => c.DebitAccount.FullName = "Case Costs:Filing Fees");
 
             Get<ICheckOrchestrationHelper>().PostValravikChecksToQuickBooks(checks);
 
-            var posted = ChecksPostedSince(before).Single();
-            Assert.Equal(425d, posted.Amount);
+            var posted = ChecksPostedSince(before);
+            Assert.Equal(new[] { ("Operating Account", 700d), ("Trust Account", 75d) }, posted.Select(c => (c.AccountRef.FullName, c.Amount)).OrderBy(c => c.Item1));
             var links = Fixture.Server.Records("valuePaymentExtLinks");
             foreach (var check in checks)
             {
                 var link = links.Single(l => (string)l["ValuePaymentId"] == check.ValuePaymentId.ToString());
-                Assert.Equal(posted.TransactionId, (string)link["ExtLinkId"]);
-                Assert.Equal(check.Amount, posted.ExpenseLines.Single(l => l.TransactionLineId == (string)link["TxnLineId"]).Value);
+                var paidBy = posted.Single(c => c.TransactionId == (string)link["ExtLinkId"]);
+                Assert.Equal(check.CreditAccount.FullName, paidBy.AccountRef.FullName);
+                Assert.Equal(check.Amount, paidBy.ExpenseLines.Single(l => l.TransactionLineId == (string)link["TxnLineId"]).Value);
             }
         }
 

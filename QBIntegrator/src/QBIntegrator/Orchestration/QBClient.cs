@@ -474,10 +474,13 @@ namespace QBIntegrator.Orchestration
             var checksWithNormalPartyAndPayee = mdlChecksToProcess.Where(a => !checksWithSameCustmerAndPayeeIds.Contains(a.Id)).ToList();
             if (combinePayee)
             {
-                // With combinePayee, every check to the same payee id becomes one check with one
-                // expense line per request. Three requests of 100, 50 and 25 to one payee produce
-                // a single check of 175.
-                PostChecks(checksWithNormalPartyAndPayee.GroupBy(a => a.CheckPayload.CheckRequest.Payee.Id).ToDictionary(a => a.Key, a => a.ToList()), mdlCheckViews);
+                // With combinePayee, every check to the same payee id on the same credit account
+                // becomes one check with one expense line per request. Three requests of 100, 50
+                // and 25 to one payee from one account produce a single check of 175.
+                foreach (var sameAccount in checksWithNormalPartyAndPayee.GroupBy(a => a.CreditAccount))
+                {
+                    PostChecks(sameAccount.GroupBy(a => a.CheckPayload.CheckRequest.Payee.Id).ToDictionary(a => a.Key, a => a.ToList()), mdlCheckViews);
+                }
             }
             else
             {
@@ -493,10 +496,14 @@ namespace QBIntegrator.Orchestration
         {
             if (combinePayee)
             {
-                // Same-party groups are keyed by party id. GetQBCheckFromCheckView relies on key
-                // equal to party id to choose the customer as payee.
-                Dictionary<string, List<MdlCheckView>> cheksToPost = checksWithSameCustmerAndPayee.GroupBy(a => a.CheckPayload.CheckRequest.Party.Id).ToDictionary(a => a.Key, a => a.ToList());
-                PostChecks(cheksToPost, mdlCheckViews, true);
+                // Same-party groups are keyed by party id, one post for each credit account.
+                // GetQBCheckFromCheckView relies on key equal to party id to choose the customer
+                // as payee.
+                foreach (var sameAccount in checksWithSameCustmerAndPayee.GroupBy(a => a.CreditAccount))
+                {
+                    Dictionary<string, List<MdlCheckView>> cheksToPost = sameAccount.GroupBy(a => a.CheckPayload.CheckRequest.Party.Id).ToDictionary(a => a.Key, a => a.ToList());
+                    PostChecks(cheksToPost, mdlCheckViews, true);
+                }
             }
             else
             {

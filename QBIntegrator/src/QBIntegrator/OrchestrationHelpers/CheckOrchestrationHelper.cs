@@ -141,7 +141,8 @@ namespace QBIntegrator.OrchestrationHelpers
                 .ToDictionary(x => (NameMinViewModel) x.Key, x => x.ToList());
 
             // When payees are combined, a payee group and a party group with the same Valravik Id
-            // become one check. Without this setting, the same name can get two separate checks.
+            // and credit account become one check. Without this setting, the same name can get two
+            // separate checks.
             if (Settings.QBTransactionCombinePayee)
             {
                 MergeGroupedChecks(chekcsGroupedByPayee, checksToMerge);
@@ -363,8 +364,9 @@ namespace QBIntegrator.OrchestrationHelpers
         #region SupportingMethods
         /// <summary>
         /// Entries are matched on ValravikIdentity.Id, not on the key object, so different view-model
-        /// instances for the same name still merge. AddRange changes the list held by the first
-        /// matching entry, which is also the list held in the source dictionary.
+        /// instances for the same name still merge, and on the credit account, so a check is drawn
+        /// on one account. AddRange changes the list held by the first matching entry, which is
+        /// also the list held in the source dictionary.
         /// </summary>
         private static void MergeGroupedChecks(
             Dictionary<NameMinViewModel, List<CheckViewModel>> groupedChecks,
@@ -372,7 +374,8 @@ namespace QBIntegrator.OrchestrationHelpers
         {
             foreach (var check in groupedChecks)
             {
-                var checkToMerge = targetCheckList.FirstOrDefault(a => a.Key.ValravikIdentity.Id == check.Key.ValravikIdentity.Id);
+                var checkToMerge = targetCheckList.FirstOrDefault(a => a.Key.ValravikIdentity.Id == check.Key.ValravikIdentity.Id
+                    && a.Value.First().CreditAccount.FullName == check.Value.First().CreditAccount.FullName);
                 // FirstOrDefault on a KeyValuePair returns the default struct when nothing
                 // matches, so an unmatched group is detected by comparing against that default.
                 if (!checkToMerge.Equals(default(KeyValuePair<NameMinViewModel, List<CheckViewModel>>)))
