@@ -69,6 +69,8 @@ namespace QBIntegrator.Tests.Program
 
                     Common.Settings.AutuSyncChecks = true;
                     Common.Settings.AutoSyncDeposit = true;
+                    // A link saved for the settlement request's value code names another bank account.
+                    Common.Settings.AccountLinks.Add(new MdlAccount { ValueCode = "Settlement", CreditAccount = "Settlement Income", DebitAccount = "Operating Account" });
                     TimerPass(window);
                 }
             }
@@ -76,6 +78,7 @@ namespace QBIntegrator.Tests.Program
             {
                 Common.Settings.AutuSyncChecks = false;
                 Common.Settings.AutoSyncDeposit = false;
+                Common.Settings.AccountLinks.Clear();
                 AppSettings.SaveSettings();
             }
 
@@ -86,12 +89,15 @@ namespace QBIntegrator.Tests.Program
             Assert.Empty(Deposits());
             // Each posted request is linked to the QuickBooks check or deposit that paid it.
             var qbChecks = Get<ICheckRepository>().FindChecks("", DateTime.Now.AddMinutes(-5)).Select(c => c.TransactionId);
-            var qbDeposits = Get<IDepositRepository>().GetDepositsByFilters(null, null, null, null).Results.Select(d => d.TransactionId);
+            var posted = Get<IDepositRepository>().GetDepositsByFilters(null, null, null, null).Results;
+            var qbDeposits = posted.Select(d => d.TransactionId);
             var links = Fixture.Server.Records("valuePaymentExtLinks");
             foreach (var request in checks.Where(c => !left.Contains(c.Id)).Cast<CheckDepositViewModel>().Concat(deposits))
             {
                 var link = links.Single(l => (string)l["ValuePaymentId"] == request.ValuePaymentId.ToString());
                 Assert.Contains((string)link["ExtLinkId"], request is DepositViewModel ? qbDeposits : qbChecks);
+                if (request.Memo == "Settlement check")
+                    Assert.Equal("Operating Account", posted.Single(d => d.TransactionId == (string)link["ExtLinkId"]).DepositToAccountRef.FullName);
             }
         }
 

@@ -242,8 +242,8 @@ namespace SelteTia.UserInterface
                 var accountLink = Common.Settings.AccountLinks.FirstOrDefault(st => st.ValueCode == depositReq.ValueCode.Title);
                 if (accountLink != null)
                 {
-                    depositReq.CreditAccount = creditAccount;
-                    depositReq.DebitAccount = debitAccount;
+                    creditAccount = depositReq.CreditAccount = new AccountViewModel { FullName = accountLink.CreditAccount };
+                    debitAccount = depositReq.DebitAccount = new AccountViewModel { FullName = accountLink.DebitAccount };
                 }
             }
 
