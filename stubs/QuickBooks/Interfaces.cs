@@ -119,7 +119,7 @@ namespace Interop.QBFC15
     public interface IORRefNumberFilter { IRefNumberFilter RefNumberFilter { get; } }
     public interface IRefNumberFilter { IQBENMatchCriterionType MatchCriterion { get; } IQBStringType RefNumber { get; } }
     public interface IDepositQuery { IQBENiteratorType iterator { get; } IQBStringType iteratorID { get; } IQBBoolType IncludeLineItems { get; } IORDepositQuery ORDepositQuery { get; } }
-    public interface IORDepositQuery { IDepositFilter DepositFilter { get; } }
+    public interface IORDepositQuery { IBSTRList TxnIDList { get; } IDepositFilter DepositFilter { get; } }
     public interface IDepositFilter { IQBIntType MaxReturned { get; } IORDateRangeFilter ORDateRangeFilter { get; } IEntityFilter EntityFilter { get; } }
     public interface ICompanyQuery { }
     public interface IEntityQuery { IORListQuery ORListQuery { get; } }

@@ -102,6 +102,7 @@ namespace Interop.QBFC15
 
         // Lists
         public IBSTRList ListIDList => Vals("ListID");
+        public IBSTRList TxnIDList => Vals("TxnID");
         public IBSTRList FullNameList => Vals("FullName");
         public IENAccountTypeList AccountTypeList => Vals("AccountType");
         public IENTxnDelTypeList TxnDelTypeList => Vals("TxnDelType");

@@ -68,8 +68,8 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
 
             var depositQuery = msgSet.AppendDepositQueryRq();
 
-            // This matches deposits by the ListID of their entity.
-            depositQuery.ORDepositQuery.DepositFilter.EntityFilter.OREntityFilter.ListIDList.Add(depositId);
+            // This matches the deposit by its own TxnID.
+            depositQuery.ORDepositQuery.TxnIDList.Add(depositId);
             var responseMsgSet = session.DoRequests(msgSet);
             return WalkDepositQueryRs(responseMsgSet);
         }
@@ -311,8 +311,8 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
             #region Line elements Mod in an Deposit
             //Set field value for DepositLineMod 
             IDepositLineMod depositLineMod = depositMod.DepositLineModList.Append();
-            depositLineMod.ORDepositLineMod.DepositInfoMod.AccountRef.ListID.SetValue(depositRequest.DepositToAccountRef.ListID);
-            depositLineMod.ORDepositLineMod.DepositInfoMod.AccountRef.FullName.SetValue(depositRequest.DepositToAccountRef.FullName);
+            depositLineMod.ORDepositLineMod.DepositInfoMod.AccountRef.ListID.SetValue(depositRequest.LineAccountRef.ListID);
+            depositLineMod.ORDepositLineMod.DepositInfoMod.AccountRef.FullName.SetValue(depositRequest.LineAccountRef.FullName);
             depositLineMod.ORDepositLineMod.DepositInfoMod.Memo.SetValue(depositRequest.Memo);
             depositLineMod.ORDepositLineMod.DepositInfoMod.CheckNumber.SetValue(depositRequest.RefNumber);
             depositLineMod.ORDepositLineMod.DepositInfoMod.Amount.SetValue(depositRequest.Amount);
