@@ -58,10 +58,13 @@ namespace QBIntegrator.QuickBooks
             IJobTypeAdd JobTypeAdd = request.AppendJobTypeAddRq();
             JobTypeAdd.Name.SetValue(job.Name);
             JobTypeAdd.IsActive.SetValue(job.Active);
-            // The job's own ListId and FullName are sent as the parent reference of the new job
-            // type.
-            JobTypeAdd.ParentRef.ListID.SetValue(job.ListId);
-            JobTypeAdd.ParentRef.FullName.SetValue(job.FullName);
+            // A full name "Parent:Child" names the parent job type by the part before the last
+            // colon; a job without one is added at the top. The new job has no ListId of its own.
+            int parentEnd = job.FullName?.LastIndexOf(':') ?? -1;
+            if (parentEnd > 0)
+            {
+                JobTypeAdd.ParentRef.FullName.SetValue(job.FullName.Substring(0, parentEnd));
+            }
             return request;
         }
 

@@ -77,10 +77,13 @@ namespace QBIntegrator.ClientHelpers.QuickBooks
             IJobTypeAdd JobAdd = requestMsgSet.AppendJobTypeAddRq();
             JobAdd.Name.SetValue(job.Name);
             JobAdd.IsActive.SetValue(job.Active);
-            // Both ListID and FullName of the parent are set, so job.ListId and job.FullName must
-            // describe the same parent customer.
-            JobAdd.ParentRef.ListID.SetValue(job.ListId);
-            JobAdd.ParentRef.FullName.SetValue(job.FullName);
+            // A full name "Parent:Child" names the parent job type by the part before the last
+            // colon; a job without one is added at the top. The new job has no ListId of its own.
+            int parentEnd = job.FullName?.LastIndexOf(':') ?? -1;
+            if (parentEnd > 0)
+            {
+                JobAdd.ParentRef.FullName.SetValue(job.FullName.Substring(0, parentEnd));
+            }
             return requestMsgSet;
         }
 
